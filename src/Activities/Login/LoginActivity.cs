@@ -10,7 +10,7 @@ using Android.Runtime;
 
 namespace Presentation.Activities.Login
 {
-    [Activity(ConfigurationChanges = ConfigChanges.ScreenSize | ConfigChanges.Orientation)]
+    [Activity(MainLauncher = true, ConfigurationChanges = ConfigChanges.ScreenSize | ConfigChanges.Orientation)]
     public class LoginActivity : InventoryActivity
     {
         private const string LoginFragmentTag = "LoginFragmentTag";

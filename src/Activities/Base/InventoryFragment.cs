@@ -1,0 +1,8 @@
+using AndroidX.Fragment.App;
+
+namespace Presentation.Activities.Base
+{
+    public class InventoryFragment : Fragment
+    {
+    }
+}

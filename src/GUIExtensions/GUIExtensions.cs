@@ -1,0 +1,39 @@
+using System.Threading.Tasks;
+using Android.App;
+using Android.Content;
+
+namespace MelriVik.Omni.GUIExtensions.Android.Widget.Button
+{
+    public class ColoredButton : global::Android.Widget.Button
+    {
+    }
+}
+
+namespace MelriVik.Omni.GUIExtensions.Android.Dialog
+{
+    /// <summary>
+    /// An alert whose Show ends when the user closes it.
+    /// </summary>
+    public class AsyncDialog
+    {
+        private readonly AlertDialog.Builder builder;
+        private readonly TaskCompletionSource<bool> closed = new TaskCompletionSource<bool>();
+
+        public AsyncDialog(Context context)
+        {
+            builder = new AlertDialog.Builder(context);
+        }
+
+        public void SetMessage(int messageId) => builder.SetMessage(messageId);
+
+        public void SetPositiveButton(int textId) => builder.SetPositiveButton(textId, (sender, args) => { });
+
+        public Task Show()
+        {
+            var dialog = builder.Create();
+            dialog.DismissEvent += (sender, args) => closed.TrySetResult(true);
+            dialog.Show();
+            return closed.Task;
+        }
+    }
+}

@@ -1,0 +1,221 @@
+// Stand-in for the Android device: the app's resources read from its XML files, a looper, the
+// activity stack, menus, dialogs, broadcasts and toasts, and the screen printed as text.
+using System.Collections.Concurrent;
+using System.Reflection;
+using System.Text;
+using System.Xml.Linq;
+using Android.App;
+using Android.Content;
+using Android.Runtime;
+using Android.Views;
+using Android.Widget;
+using AndroidX.Fragment.App;
+
+namespace AndroidStub;
+
+public static class ResourceFiles
+{
+    private static readonly string Dir = Path.Combine(AppContext.BaseDirectory, "Resources");
+    private static Dictionary<string, string> values;
+
+    private static Type Designer => AppDomain.CurrentDomain.GetAssemblies()
+        .Select(a => a.GetType(a.GetCustomAttribute<ResourceDesignerAttribute>()?.FullName ?? "-")).First(t => t != null);
+
+    public static string Name(string kind, int id) => Designer.GetNestedType(kind).GetFields().FirstOrDefault(f => (int)f.GetValue(null) == id)?.Name;
+
+    private static string Need(string kind, int id) => Name(kind, id) ?? throw new KeyNotFoundException($"{kind} {id}");
+
+    public static int Id(string name, string kind = "Id") =>
+        (int)(Designer.GetNestedType(kind).GetField(name.Split('/')[^1])?.GetValue(null) ?? throw new KeyNotFoundException($"{kind} {name}"));
+
+    public static string Text(string kind, int id) =>
+        (values ??= XElement.Load(Path.Combine(Dir, "values/strings.xml")).Elements().ToDictionary(e => (string)e.Attribute("name"), e => e.Value))[Need(kind, id)];
+
+    public static string Text(string value) => value?.StartsWith("@string/") == true ? Text("String", Id(value, "String")) : value;
+
+    public static XElement Xml(string kind, int id) => XElement.Load(Path.Combine(Dir, kind.ToLower(), Need(kind, id) + ".xml"));
+
+    public static string Attr(XElement e, string name) => (string)e.Attribute(XName.Get(name, "http://schemas.android.com/apk/res/android"));
+
+    public static void Drawable(int id) => File.ReadAllBytes(Path.Combine(Dir, "drawable", Need("Drawable", id) + ".png"));
+
+    // A view per element, Android.Widget's or a full class name, with its id and text.
+    public static View Inflate(Context context, int layout) => Build(context, Xml("Layout", layout));
+
+    private static View Build(Context context, XElement e)
+    {
+        var name = e.Name.LocalName.Contains('.') ? e.Name.LocalName : "Android.Widget." + e.Name.LocalName;
+        var view = (View)Activator.CreateInstance(AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name, false, true)).First(t => t != null));
+        view.Context = context;
+        if (Attr(e, "id") != null) view.Id = Id(Attr(e, "id"));
+        if (view is TextView text) text.Text = Text(Attr(e, "text"));
+        view.Children.AddRange(e.Elements().Select(c => Build(context, c)));
+        return view;
+    }
+}
+
+public static class Device
+{
+    public static readonly List<Activity> Stack = new();
+    internal static readonly Dictionary<BroadcastReceiver, string> Receivers = new();
+    public static AlertDialog Dialog { get; internal set; }
+    public static string Toast { get; internal set; }
+    public static Activity Top => Stack.LastOrDefault();
+    private static readonly Looper Looper = new();
+
+    private static List<Fragment> Fragments(Activity a) => (a as FragmentActivity)?.SupportFragmentManager.Fragments.ToList() ?? [];
+
+    public static void StartActivity(Intent intent)
+    {
+        var existing = Stack.LastOrDefault(a => a.GetType() == intent.Component);
+        bool reuse = existing != null && intent.Flags.HasFlag(ActivityFlags.SingleTop) && (existing == Top || intent.Flags.HasFlag(ActivityFlags.ClearTop));
+        Pause(Top);
+        if (reuse)
+        {
+            Stack.RemoveRange(Stack.IndexOf(existing) + 1, Stack.Count - Stack.IndexOf(existing) - 1);
+            existing.OnNewIntent(intent);
+            Resume(existing);
+            return;
+        }
+        var activity = (Activity)Activator.CreateInstance(intent.Component);
+        activity.Intent = intent;
+        Stack.Add(activity);
+        activity.OnCreate(null);
+        BuildMenu(activity);
+        Resume(activity);
+    }
+
+    internal static void Finish(Activity activity)
+    {
+        bool top = activity == Top;
+        Pause(activity);
+        Stack.Remove(activity);
+        if (top && Top != null) Resume(Top);
+    }
+
+    private static void Pause(Activity a)
+    {
+        if (a?.Resumed != true) return;
+        Fragments(a).ForEach(f => f.OnPause());
+        a.OnPause();
+        a.Resumed = false;
+    }
+
+    private static void Resume(Activity a)
+    {
+        a.Resumed = true;
+        a.OnResume();
+        Fragments(a).ForEach(f => f.OnResume());
+    }
+
+    internal static void BuildMenu(Activity a)
+    {
+        a.Menu = new Menu();
+        a.OnCreateOptionsMenu(a.Menu);
+        Fragments(a).Where(f => f.HasOptionsMenu).ToList().ForEach(f => f.OnCreateOptionsMenu(a.Menu, a.MenuInflater));
+    }
+
+    // A fragment transaction of the top activity, done at once.
+    internal static void Replace(int containerId, Fragment fragment)
+    {
+        var activity = (FragmentActivity)Top;
+        var fragments = activity.SupportFragmentManager.Fragments;
+        if (activity.Resumed) fragments.ForEach(f => f.OnPause());
+        fragments.Clear();
+        fragments.Add(fragment);
+        fragment.Activity = activity;
+        var container = (ViewGroup)activity.Root.FindViewById(containerId);
+        container.RemoveAllViews();
+        if (fragment.OnCreateView(activity.LayoutInflater, container, null) is View view) container.AddView(view);
+        if (activity.Resumed) fragment.OnResume();
+        if (activity.Menu != null) BuildMenu(activity);
+    }
+
+    public static void Run(Action action) => Looper.Run(action);
+
+    public static void Reset() => Run(() =>
+    {
+        while (Top != null) Finish(Top);
+        (Dialog, Toast) = (null, null);
+        ZXing.Mobile.MobileBarcodeScanner.Shown.Clear();
+    });
+
+    // What a user does, each to be run by Run.
+    public static void Broadcast(Intent intent) => Receivers.Where(r => r.Value == intent.Action).ToList().ForEach(r => r.Key.OnReceive(Application.Context, intent));
+
+    public static View Find(string id, int n = 0) => Top.Root.All().Concat(Dialog?.View?.All() ?? []).Where(v => v.Id == ResourceFiles.Id(id)).ElementAt(n);
+
+    public static void ChooseMenu(string id)
+    {
+        var item = id == "home" ? new MenuItem(Android.Resource.Id.Home, id)
+            : Top.Menu.Find(i => i.Visible && i.ItemId == (int.TryParse(id, out var n) ? n : ResourceFiles.Id(id))) ?? throw new ArgumentException("no menu item " + id);
+        if (!Top.OnOptionsItemSelected(item)) Fragments(Top).FirstOrDefault(f => f.HasOptionsMenu && f.OnOptionsItemSelected(item));
+    }
+
+    // "positive" or "negative" presses that button, "item" picks item n.
+    public static void ChooseInDialog(string button, int n)
+    {
+        var dialog = Dialog;
+        dialog.Dismiss();
+        dialog.Buttons[button].Clicked(dialog, new DialogClickEventArgs(button == "item" ? n : button == "positive" ? -1 : -2));
+    }
+
+    public static void Back()
+    {
+        if (Dialog != null) Dialog.Dismiss();
+        else Finish(Top);
+    }
+
+    public static string Screen()
+    {
+        if (Top == null) return "(no activity)\n";
+        var s = new StringBuilder($"== {Top.GetType().Name}: {Top.Title}\n");
+        Print(Top.Root, s, 0);
+        Top.Menu.Where(i => i.Visible).ToList().ForEach(i => s.AppendLine($"menu [{ResourceFiles.Name("Id", i.ItemId) ?? i.ItemId.ToString()}] {i.Title}"));
+        if (Dialog != null)
+        {
+            s.AppendLine($"dialog: {Dialog.TitleText} {Dialog.MessageText}");
+            for (int i = 0; i < Dialog.Items?.Length; i++) s.AppendLine($"  item {i}: {Dialog.Items[i]}");
+            if (Dialog.View != null) Print(Dialog.View, s, 1);
+            foreach (var b in Dialog.Buttons.Where(b => b.Key != "item")) s.AppendLine($"  {b.Key}: {b.Value.Text}");
+        }
+        return Toast == null ? s.ToString() : s.AppendLine("toast: " + Toast).ToString();
+    }
+
+    private static void Print(View view, StringBuilder s, int depth)
+    {
+        var name = ResourceFiles.Name("Id", view.Id);
+        if (name != null || view is TextView) s.AppendLine($"{new string(' ', depth * 2)}{view.GetType().Name} #{name} {(view as TextView)?.Text}");
+        view.Children.ForEach(c => Print(c, s, depth + 1));
+    }
+}
+
+// The main thread's looper, run by the caller: awaits come back to it, and async void work is
+// counted; it is idle when nothing is queued and none is pending but what waits on an open dialog.
+internal sealed class Looper : SynchronizationContext
+{
+    private readonly BlockingCollection<Action> queue = new();
+    private int pending;
+
+    public override void Post(SendOrPostCallback d, object state) => queue.Add(() => d(state));
+
+    public override void OperationStarted() => pending++;
+
+    public override void OperationCompleted() => pending--;
+
+    public void Run(Action action)
+    {
+        var caller = Current;
+        SetSynchronizationContext(this);
+        try
+        {
+            for (var next = action; next != null; next = queue.Count > 0 || pending > 0 && Device.Dialog == null ? Take() : null) next();
+        }
+        finally
+        {
+            SetSynchronizationContext(caller);
+        }
+    }
+
+    private Action Take() => queue.TryTake(out var next, 30000) ? next : throw new TimeoutException("the app did not settle");
+}
