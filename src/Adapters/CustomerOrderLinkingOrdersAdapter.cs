@@ -7,70 +7,53 @@ using AndroidX.RecyclerView.Widget;
 using MelriVik.Omni.Domain.DataModel.Inventory.CustomerOrders;
 using Presentation.Utils.Utils;
 
-namespace Presentation.Adapters
+namespace Presentation.Adapters;
+
+// Each order's row (id, lines, labels to print, minus, plus), then a row per box of that order.
+public class CustomerOrderLinkingOrdersAdapter(Action<CustomerPickingBox> boxClicked, Action<CustomerOrderPickHeader, CustomerOrderLinkingOrdersAdapter.LabelsCount> labelsClicked)
+    : RecyclerView.Adapter
 {
-    /// <summary>
-    /// Each order's row (id, lines, labels to print, minus, plus), then a row per box of that order.
-    /// </summary>
-    public class CustomerOrderLinkingOrdersAdapter : RecyclerView.Adapter
+    public enum LabelsCount
     {
-        public enum LabelsCount
+        Increment,
+        Decrement
+    }
+
+    private List<object> rows = new List<object>();
+
+    public void SetItems(CustomerPickingOrder order)
+    {
+        rows = new List<object>();
+        foreach (var header in order?.CustomerOrders ?? new List<CustomerOrderPickHeader>())
         {
-            Increment,
-            Decrement
+            rows.Add(header);
+            rows.AddRange(order.Boxes.Where(box => box.CustomerOrderNumber == header.Id));
+        }
+        NotifyDataSetChanged();
+    }
+
+    public override int ItemCount => rows.Count;
+
+    public override int GetItemViewType(int position) => rows[position] is CustomerPickingBox ? 1 : 0;
+
+    public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType) =>
+        new ViewHolder(ViewUtils.Inflate(LayoutInflater.From(parent.Context), viewType == 1 ? Resource.Layout.customer_order_box_row : Resource.Layout.customer_order_row, parent));
+
+    public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
+    {
+        var view = holder.ItemView;
+        if (rows[position] is CustomerPickingBox box)
+        {
+            view.FindViewById<TextView>(Resource.Id.textViewBoxId).Text = box.Id;
+            view.Click += (sender, args) => boxClicked(box);
+            return;
         }
 
-        private readonly Action<CustomerPickingBox> boxClicked;
-        private readonly Action<CustomerOrderPickHeader, LabelsCount> labelsClicked;
-        private List<object> rows = new List<object>();
-
-        public CustomerOrderLinkingOrdersAdapter(Action<CustomerPickingBox> boxClicked, Action<CustomerOrderPickHeader, LabelsCount> labelsClicked)
-        {
-            this.boxClicked = boxClicked;
-            this.labelsClicked = labelsClicked;
-        }
-
-        public void SetItems(CustomerPickingOrder order)
-        {
-            rows = new List<object>();
-            foreach (var header in order?.CustomerOrders ?? new List<CustomerOrderPickHeader>())
-            {
-                rows.Add(header);
-                rows.AddRange(order.Boxes.Where(box => box.CustomerOrderNumber == header.Id));
-            }
-            NotifyDataSetChanged();
-        }
-
-        public override int ItemCount => rows.Count;
-
-        public override int GetItemViewType(int position) => rows[position] is CustomerPickingBox ? 1 : 0;
-
-        public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType) =>
-            new RowViewHolder(ViewUtils.Inflate(LayoutInflater.From(parent.Context), viewType == 1 ? Resource.Layout.customer_order_box_row : Resource.Layout.customer_order_row, parent));
-
-        public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
-        {
-            var view = holder.ItemView;
-            if (rows[position] is CustomerPickingBox box)
-            {
-                view.FindViewById<TextView>(Resource.Id.textViewBoxId).Text = box.Id;
-                view.Click += (sender, args) => boxClicked(box);
-                return;
-            }
-
-            var header = (CustomerOrderPickHeader)rows[position];
-            view.FindViewById<TextView>(Resource.Id.textViewOrderId).Text = header.Id;
-            view.FindViewById<TextView>(Resource.Id.textViewNoOfLines).Text = header.NoOfLines.ToString();
-            view.FindViewById<TextView>(Resource.Id.textViewLabelsToPrint).Text = header.LabelsToPrint.ToString();
-            view.FindViewById(Resource.Id.buttonMinus).Click += (sender, args) => labelsClicked(header, LabelsCount.Decrement);
-            view.FindViewById(Resource.Id.buttonPlus).Click += (sender, args) => labelsClicked(header, LabelsCount.Increment);
-        }
-
-        private class RowViewHolder : RecyclerView.ViewHolder
-        {
-            public RowViewHolder(View view) : base(view)
-            {
-            }
-        }
+        var header = (CustomerOrderPickHeader)rows[position];
+        view.FindViewById<TextView>(Resource.Id.textViewOrderId).Text = header.Id;
+        view.FindViewById<TextView>(Resource.Id.textViewNoOfLines).Text = header.NoOfLines.ToString();
+        view.FindViewById<TextView>(Resource.Id.textViewLabelsToPrint).Text = header.LabelsToPrint.ToString();
+        view.FindViewById(Resource.Id.buttonMinus).Click += (sender, args) => labelsClicked(header, LabelsCount.Decrement);
+        view.FindViewById(Resource.Id.buttonPlus).Click += (sender, args) => labelsClicked(header, LabelsCount.Increment);
     }
 }

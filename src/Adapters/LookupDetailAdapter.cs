@@ -5,34 +5,26 @@ using AndroidX.RecyclerView.Widget;
 using LSRetail.Omni.Domain.DataModel.Inventory.Lookups;
 using Presentation.Utils.Utils;
 
-namespace Presentation.Adapters
+namespace Presentation.Adapters;
+
+public class LookupDetailAdapter : RecyclerView.Adapter
 {
-    public class LookupDetailAdapter : RecyclerView.Adapter
+    private List<LookupLine> lines = new List<LookupLine>();
+
+    public void SetItems(List<LookupLine> items)
     {
-        private List<LookupLine> lines = new List<LookupLine>();
+        lines = items;
+        NotifyDataSetChanged();
+    }
 
-        public void SetItems(List<LookupLine> items)
-        {
-            lines = items;
-            NotifyDataSetChanged();
-        }
+    public override int ItemCount => lines.Count;
 
-        public override int ItemCount => lines.Count;
+    public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType) =>
+        new ViewHolder(ViewUtils.Inflate(LayoutInflater.From(parent.Context), Resource.Layout.lookup_line, parent));
 
-        public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType) =>
-            new LineViewHolder(ViewUtils.Inflate(LayoutInflater.From(parent.Context), Resource.Layout.lookup_line, parent));
-
-        public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
-        {
-            holder.ItemView.FindViewById<TextView>(Resource.Id.textViewCaption).Text = lines[position].Caption;
-            holder.ItemView.FindViewById<TextView>(Resource.Id.textViewValue).Text = lines[position].Value;
-        }
-
-        private class LineViewHolder : RecyclerView.ViewHolder
-        {
-            public LineViewHolder(View view) : base(view)
-            {
-            }
-        }
+    public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
+    {
+        holder.ItemView.FindViewById<TextView>(Resource.Id.textViewCaption).Text = lines[position].Caption;
+        holder.ItemView.FindViewById<TextView>(Resource.Id.textViewValue).Text = lines[position].Value;
     }
 }

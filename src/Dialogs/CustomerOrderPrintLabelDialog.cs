@@ -8,48 +8,35 @@ using Android.Widget;
 using MelriVik.Omni.Domain.DataModel.Inventory.CustomerOrders;
 using Presentation.Utils.Utils;
 
-namespace Presentation.Dialogs
+namespace Presentation.Dialogs;
+
+public class CustomerOrderPrintLabelDialog(List<COPickingLabel> labels, Action<List<COPickingLabel>> print)
 {
-    /// <summary>
-    /// A number per order (empty is 0); Print hands on the labels above 0.
-    /// </summary>
-    public class CustomerOrderPrintLabelDialog
+    public void Show(Context context)
     {
-        private readonly List<COPickingLabel> labels;
-        private readonly Action<List<COPickingLabel>> print;
+        var inflater = LayoutInflater.From(context);
+        var view = (ViewGroup)ViewUtils.Inflate(inflater, Resource.Layout.print_labels, null);
+        var fields = new List<EditText>();
 
-        public CustomerOrderPrintLabelDialog(List<COPickingLabel> labels, Action<List<COPickingLabel>> print)
+        foreach (var label in labels)
         {
-            this.labels = labels;
-            this.print = print;
+            var row = ViewUtils.Inflate(inflater, Resource.Layout.print_label_row, view);
+            row.FindViewById<TextView>(Resource.Id.textViewOrderId).Text = label.DocumentId;
+            fields.Add(row.FindViewById<EditText>(Resource.Id.editTextLabels));
+            view.AddView(row);
         }
 
-        public void Show(Context context)
+        var dialog = new AlertDialog.Builder(context);
+        dialog.SetTitle(context.GetString(Resource.String.Action_PrintLabels));
+        dialog.SetView(view);
+        dialog.SetNegativeButton(Resource.String.str_cancel, (sender, args) => { });
+        dialog.SetPositiveButton(Resource.String.Btn_Print, (sender, args) =>
         {
-            var inflater = LayoutInflater.From(context);
-            var view = (ViewGroup)ViewUtils.Inflate(inflater, Resource.Layout.print_labels, null);
-            var fields = new List<EditText>();
+            for (int i = 0; i < labels.Count; i++)
+                labels[i].NoOfLablesToPrint = int.TryParse(fields[i].Text, out var count) ? count : 0;
 
-            foreach (var label in labels)
-            {
-                var row = ViewUtils.Inflate(inflater, Resource.Layout.print_label_row, view);
-                row.FindViewById<TextView>(Resource.Id.textViewOrderId).Text = label.DocumentId;
-                fields.Add(row.FindViewById<EditText>(Resource.Id.editTextLabels));
-                view.AddView(row);
-            }
-
-            var dialog = new AlertDialog.Builder(context);
-            dialog.SetTitle(context.GetString(Resource.String.Action_PrintLabels));
-            dialog.SetView(view);
-            dialog.SetNegativeButton(Resource.String.str_cancel, (sender, args) => { });
-            dialog.SetPositiveButton(Resource.String.Btn_Print, (sender, args) =>
-            {
-                for (int i = 0; i < labels.Count; i++)
-                    labels[i].NoOfLablesToPrint = int.TryParse(fields[i].Text, out var count) ? count : 0;
-
-                print(labels.Where(label => label.NoOfLablesToPrint > 0).ToList());
-            });
-            dialog.Show();
-        }
+            print(labels.Where(label => label.NoOfLablesToPrint > 0).ToList());
+        });
+        dialog.Show();
     }
 }

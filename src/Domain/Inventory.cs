@@ -28,9 +28,6 @@ namespace LSRetail.Omni.Domain.DataModel.Inventory.Lookups
 
 namespace LSRetail.Omni.Domain.DataModel.Inventory.Menus
 {
-    /// <summary>
-    /// A menu-tree node: the card view it opens and the context it serves (none for a folder).
-    /// </summary>
     public class TreeNode
     {
         public string Caption { get; set; }
@@ -51,9 +48,6 @@ namespace LSRetail.Omni.Domain.DataModel.Inventory.ContextMenu
             Vendor
         }
 
-        /// <summary>
-        /// The nodes of the tree, at any depth, that serve the type; none for a null tree.
-        /// </summary>
         public static List<TreeNode> GetAvailableNodes(ContextMenuType type, TreeNode tree)
         {
             var nodes = new List<TreeNode>();

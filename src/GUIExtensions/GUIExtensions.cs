@@ -4,25 +4,16 @@ using Android.Content;
 
 namespace MelriVik.Omni.GUIExtensions.Android.Widget.Button
 {
-    public class ColoredButton : global::Android.Widget.Button
-    {
-    }
+    public class ColoredButton : global::Android.Widget.Button;
 }
 
 namespace MelriVik.Omni.GUIExtensions.Android.Dialog
 {
-    /// <summary>
-    /// An alert whose Show ends when the user closes it.
-    /// </summary>
-    public class AsyncDialog
+    // An alert whose Show ends when the user closes it.
+    public class AsyncDialog(Context context)
     {
-        private readonly AlertDialog.Builder builder;
+        private readonly AlertDialog.Builder builder = new AlertDialog.Builder(context);
         private readonly TaskCompletionSource<bool> closed = new TaskCompletionSource<bool>();
-
-        public AsyncDialog(Context context)
-        {
-            builder = new AlertDialog.Builder(context);
-        }
 
         public void SetMessage(int messageId) => builder.SetMessage(messageId);
 

@@ -22,33 +22,25 @@ namespace AndroidX.Fragment.App
         public void StartActivity(Intent intent) => Activity.StartActivity(intent);
     }
 
-    public class FragmentActivity : Android.App.Activity
-    {
-        public FragmentManager SupportFragmentManager { get; } = new();
-    }
+    public class FragmentActivity : Android.App.Activity { public FragmentManager SupportFragmentManager { get; } = new(); }
 
-    public class FragmentManager
+    public class FragmentManager : List<Fragment>
     {
-        internal readonly List<Fragment> Fragments = new();
         public FragmentTransaction BeginTransaction() => new();
-        public Fragment FindFragmentByTag(string tag) => Fragments.FirstOrDefault(f => f.Tag == tag);
+        public Fragment FindFragmentByTag(string tag) => Find(f => f.Tag == tag);
     }
 
     public class FragmentTransaction
     {
-        private int container;
-        private Fragment fragment;
-        public FragmentTransaction Replace(int containerViewId, Fragment fragment, string tag = null) { container = containerViewId; this.fragment = fragment; fragment.Tag = tag; return this; }
-        public int Commit() { Device.Replace(container, fragment); return 0; }
+        private Action commit;
+        public FragmentTransaction Replace(int containerViewId, Fragment fragment, string tag = null) { fragment.Tag = tag; commit = () => Device.Replace(containerViewId, fragment); return this; }
+        public int Commit() { commit(); return 0; }
     }
 }
 
 namespace AndroidX.AppCompat.App
 {
-    public class AppCompatActivity : Fragment.App.FragmentActivity
-    {
-        public ActionBar SupportActionBar { get; } = new();
-    }
+    public class AppCompatActivity : Fragment.App.FragmentActivity { public ActionBar SupportActionBar { get; } = new(); }
 
     public class ActionBar
     {
@@ -59,15 +51,15 @@ namespace AndroidX.AppCompat.App
 
 namespace AndroidX.RecyclerView.Widget
 {
+    // Every row is made and bound, so the screen shows them all.
     public class RecyclerView : ViewGroup
     {
         private Adapter adapter;
         public bool HasFixedSize { get; set; }
         public void SetLayoutManager(LayoutManager layout) { }
         public void AddItemDecoration(ItemDecoration decoration) { }
-        public void SetAdapter(Adapter adapter) { this.adapter = adapter; adapter.Owner = this; Bind(); }
+        public void SetAdapter(Adapter adapter) { (this.adapter = adapter).Owner = this; Bind(); }
 
-        // Every row is made and bound, so the screen shows them all.
         private void Bind()
         {
             RemoveAllViews();
@@ -89,25 +81,19 @@ namespace AndroidX.RecyclerView.Widget
             public void NotifyDataSetChanged() => Owner?.Bind();
         }
 
-        public abstract class ViewHolder(View itemView)
-        {
-            public View ItemView => itemView;
-        }
+        public abstract class ViewHolder(View itemView) { public View ItemView => itemView; }
 
-        public abstract class ItemDecoration { }
+        public abstract class ItemDecoration;
 
-        public abstract class LayoutManager { }
+        public abstract class LayoutManager;
     }
 
-    public class LinearLayoutManager(Context context) : RecyclerView.LayoutManager { }
+    public class LinearLayoutManager(Context context) : RecyclerView.LayoutManager;
 }
 
 namespace ZXing.Mobile
 {
-    public class MobileBarcodeScanningOptions
-    {
-        public List<BarcodeFormat> PossibleFormats { get; set; }
-    }
+    public class MobileBarcodeScanningOptions { public List<BarcodeFormat> PossibleFormats { get; set; } }
 
     public class MobileBarcodeScanner
     {
@@ -116,11 +102,7 @@ namespace ZXing.Mobile
 
         public static void Initialize(Android.App.Application application) { }
 
-        public Task<Result> Scan(MobileBarcodeScanningOptions options)
-        {
-            Shown.TryDequeue(out var result);
-            return Task.FromResult(result != null && options.PossibleFormats.Contains(result.BarcodeFormat) ? result : null);
-        }
+        public Task<Result> Scan(MobileBarcodeScanningOptions options) =>
+            Task.FromResult(Shown.TryDequeue(out var result) && options.PossibleFormats.Contains(result.BarcodeFormat) ? result : null);
     }
 }
-

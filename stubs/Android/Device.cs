@@ -2,7 +2,6 @@
 // activity stack, menus, dialogs, broadcasts and toasts, and the screen printed as text.
 using System.Collections.Concurrent;
 using System.Reflection;
-using System.Text;
 using System.Xml.Linq;
 using Android.App;
 using Android.Content;
@@ -18,26 +17,25 @@ public static class ResourceFiles
     private static readonly string Dir = Path.Combine(AppContext.BaseDirectory, "Resources");
     private static Dictionary<string, string> values;
 
-    private static Type Designer => AppDomain.CurrentDomain.GetAssemblies()
-        .Select(a => a.GetType(a.GetCustomAttribute<ResourceDesignerAttribute>()?.FullName ?? "-")).First(t => t != null);
+    private static Type Kind(string kind) => AppDomain.CurrentDomain.GetAssemblies()
+        .Select(a => a.GetType(a.GetCustomAttribute<ResourceDesignerAttribute>()?.FullName + "+" + kind)).First(t => t != null);
 
-    public static string Name(string kind, int id) => Designer.GetNestedType(kind).GetFields().FirstOrDefault(f => (int)f.GetValue(null) == id)?.Name;
+    public static string Name(string kind, int id) => Kind(kind).GetFields().FirstOrDefault(f => (int)f.GetValue(null) == id)?.Name;
 
     private static string Need(string kind, int id) => Name(kind, id) ?? throw new KeyNotFoundException($"{kind} {id}");
 
-    public static int Id(string name, string kind = "Id") =>
-        (int)(Designer.GetNestedType(kind).GetField(name.Split('/')[^1])?.GetValue(null) ?? throw new KeyNotFoundException($"{kind} {name}"));
+    public static int Id(string name, string kind = "Id") => (int)Kind(kind).GetField(name.Split('/')[^1]).GetValue(null);
 
     public static string Text(string kind, int id) =>
-        (values ??= XElement.Load(Path.Combine(Dir, "values/strings.xml")).Elements().ToDictionary(e => (string)e.Attribute("name"), e => e.Value))[Need(kind, id)];
+        (values ??= XElement.Load(Dir + "/values/strings.xml").Elements().ToDictionary(e => (string)e.Attribute("name"), e => e.Value))[Need(kind, id)];
 
     public static string Text(string value) => value?.StartsWith("@string/") == true ? Text("String", Id(value, "String")) : value;
 
-    public static XElement Xml(string kind, int id) => XElement.Load(Path.Combine(Dir, kind.ToLower(), Need(kind, id) + ".xml"));
+    public static XElement Xml(string kind, int id) => XElement.Load($"{Dir}/{kind.ToLower()}/{Need(kind, id)}.xml");
 
     public static string Attr(XElement e, string name) => (string)e.Attribute(XName.Get(name, "http://schemas.android.com/apk/res/android"));
 
-    public static void Drawable(int id) => File.ReadAllBytes(Path.Combine(Dir, "drawable", Need("Drawable", id) + ".png"));
+    public static void Drawable(int id) => File.ReadAllBytes($"{Dir}/drawable/{Need("Drawable", id)}.png");
 
     // A view per element, Android.Widget's or a full class name, with its id and text.
     public static View Inflate(Context context, int layout) => Build(context, Xml("Layout", layout));
@@ -56,14 +54,14 @@ public static class ResourceFiles
 
 public static class Device
 {
-    public static readonly List<Activity> Stack = new();
-    internal static readonly Dictionary<BroadcastReceiver, string> Receivers = new();
+    private static readonly List<Activity> Stack = [];
+    internal static readonly Dictionary<BroadcastReceiver, string> Receivers = [];
+    private static readonly Looper Looper = new();
     public static AlertDialog Dialog { get; internal set; }
     public static string Toast { get; internal set; }
     public static Activity Top => Stack.LastOrDefault();
-    private static readonly Looper Looper = new();
 
-    private static List<Fragment> Fragments(Activity a) => (a as FragmentActivity)?.SupportFragmentManager.Fragments.ToList() ?? [];
+    private static List<Fragment> Fragments(Activity a) => (a as FragmentActivity)?.SupportFragmentManager.ToList() ?? [];
 
     public static void StartActivity(Intent intent)
     {
@@ -110,19 +108,17 @@ public static class Device
 
     internal static void BuildMenu(Activity a)
     {
-        a.Menu = new Menu();
-        a.OnCreateOptionsMenu(a.Menu);
+        a.OnCreateOptionsMenu(a.Menu = new Menu());
         Fragments(a).Where(f => f.HasOptionsMenu).ToList().ForEach(f => f.OnCreateOptionsMenu(a.Menu, a.MenuInflater));
     }
 
-    // A fragment transaction of the top activity, done at once.
+    // The top activity's fragment transaction.
     internal static void Replace(int containerId, Fragment fragment)
     {
         var activity = (FragmentActivity)Top;
-        var fragments = activity.SupportFragmentManager.Fragments;
-        if (activity.Resumed) fragments.ForEach(f => f.OnPause());
-        fragments.Clear();
-        fragments.Add(fragment);
+        if (activity.Resumed) Fragments(activity).ForEach(f => f.OnPause());
+        activity.SupportFragmentManager.Clear();
+        activity.SupportFragmentManager.Add(fragment);
         fragment.Activity = activity;
         var container = (ViewGroup)activity.Root.FindViewById(containerId);
         container.RemoveAllViews();
@@ -143,7 +139,7 @@ public static class Device
     // What a user does, each to be run by Run.
     public static void Broadcast(Intent intent) => Receivers.Where(r => r.Value == intent.Action).ToList().ForEach(r => r.Key.OnReceive(Application.Context, intent));
 
-    public static View Find(string id, int n = 0) => Top.Root.All().Concat(Dialog?.View?.All() ?? []).Where(v => v.Id == ResourceFiles.Id(id)).ElementAt(n);
+    public static View Find(string id, int n) => Top.Root.All().Concat(Dialog?.View?.All() ?? []).Where(v => v.Id == ResourceFiles.Id(id)).ElementAt(n);
 
     public static void ChooseMenu(string id)
     {
@@ -169,32 +165,33 @@ public static class Device
     public static string Screen()
     {
         if (Top == null) return "(no activity)\n";
-        var s = new StringBuilder($"== {Top.GetType().Name}: {Top.Title}\n");
-        Print(Top.Root, s, 0);
-        Top.Menu.Where(i => i.Visible).ToList().ForEach(i => s.AppendLine($"menu [{ResourceFiles.Name("Id", i.ItemId) ?? i.ItemId.ToString()}] {i.Title}"));
+        var lines = new List<string> { $"== {Top.GetType().Name}: {Top.Title}" };
+        Print(Top.Root, lines, 0);
+        lines.AddRange(Top.Menu.Where(i => i.Visible).Select(i => $"menu [{ResourceFiles.Name("Id", i.ItemId) ?? i.ItemId + ""}] {i.Title}"));
         if (Dialog != null)
         {
-            s.AppendLine($"dialog: {Dialog.TitleText} {Dialog.MessageText}");
-            for (int i = 0; i < Dialog.Items?.Length; i++) s.AppendLine($"  item {i}: {Dialog.Items[i]}");
-            if (Dialog.View != null) Print(Dialog.View, s, 1);
-            foreach (var b in Dialog.Buttons.Where(b => b.Key != "item")) s.AppendLine($"  {b.Key}: {b.Value.Text}");
+            lines.Add($"dialog: {Dialog.TitleText} {Dialog.MessageText}");
+            lines.AddRange(Dialog.Items?.Select((item, i) => $"  item {i}: {item}") ?? []);
+            if (Dialog.View != null) Print(Dialog.View, lines, 1);
+            lines.AddRange(Dialog.Buttons.Where(b => b.Key != "item").Select(b => $"  {b.Key}: {b.Value.Text}"));
         }
-        return Toast == null ? s.ToString() : s.AppendLine("toast: " + Toast).ToString();
+        if (Toast != null) lines.Add("toast: " + Toast);
+        return string.Join("\n", lines) + "\n";
     }
 
-    private static void Print(View view, StringBuilder s, int depth)
+    private static void Print(View view, List<string> lines, int depth)
     {
         var name = ResourceFiles.Name("Id", view.Id);
-        if (name != null || view is TextView) s.AppendLine($"{new string(' ', depth * 2)}{view.GetType().Name} #{name} {(view as TextView)?.Text}");
-        view.Children.ForEach(c => Print(c, s, depth + 1));
+        if (name != null || view is TextView) lines.Add($"{new string(' ', depth * 2)}{view.GetType().Name} #{name} {(view as TextView)?.Text}");
+        view.Children.ForEach(c => Print(c, lines, depth + 1));
     }
 }
 
-// The main thread's looper, run by the caller: awaits come back to it, and async void work is
+// The main thread's looper, run by the caller: awaits come back to it and async void work is
 // counted; it is idle when nothing is queued and none is pending but what waits on an open dialog.
 internal sealed class Looper : SynchronizationContext
 {
-    private readonly BlockingCollection<Action> queue = new();
+    private readonly BlockingCollection<Action> queue = [];
     private int pending;
 
     public override void Post(SendOrPostCallback d, object state) => queue.Add(() => d(state));

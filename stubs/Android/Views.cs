@@ -69,7 +69,7 @@ namespace Android.Views
         public void Inflate(int menuRes, IMenu menu)
         {
             foreach (var e in ResourceFiles.Xml("Menu", menuRes).Elements())
-                menu.Add(0, ResourceFiles.Id(ResourceFiles.Attr(e, "id")), 0, ResourceFiles.Text(ResourceFiles.Attr(e, "title"))).SetVisible(ResourceFiles.Attr(e, "visible") != "false");
+                menu.Add(0, ResourceFiles.Id(ResourceFiles.Attr(e, "id")), 0, ResourceFiles.Text(ResourceFiles.Attr(e, "title")));
         }
     }
 }

@@ -11,14 +11,15 @@ public static class BackOffice
         var builder = WebApplication.CreateBuilder(args);
         builder.Logging.SetMinimumLevel(LogLevel.Warning);
         var app = builder.Build();
-        var data = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json")))!;
-        int nextBox = 1;
-        IEnumerable<JsonNode> All(string name) => data[name]!.AsArray()!;
+        var data = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json")));
+        int box = 0;
+        IEnumerable<JsonNode> All(string name) => data[name].AsArray();
         string S(JsonNode node, string key) => (string)node[key];
         List<JsonNode> Newer(JsonObject r, string name) => All(name).Where(x => (int)x["version"] > (int)r["version"]).ToList();
+        IResult Refuse(int status, string reason) => Results.Text(reason, statusCode: status);
 
         app.MapPost("/login", (JsonObject r) => All("users").FirstOrDefault(u => S(u, "userName") == S(r, "userName") && S(u, "password") == S(r, "password"))
-            is JsonNode user ? Results.Json(new { terminal = user["terminal"], menuTree = data["menuTree"] }) : Results.Text("Wrong user name or password", statusCode: 401));
+            is JsonNode user ? Results.Json(new { terminal = user["terminal"], menuTree = data["menuTree"] }) : Refuse(401, "Wrong user name or password"));
 
         app.MapPost("/replicate", (JsonObject r) => S(r, "type") == "Item" ? Results.Json(new { items = Newer(r, "items") })
             : Results.Json(new { customers = Newer(r, "customers"), vendors = Newer(r, "vendors") }));
@@ -27,41 +28,32 @@ public static class BackOffice
         app.MapPost("/lookup", (JsonObject r) =>
         {
             string type = S(r, "type"), id = S(r, "id") ?? "";
-            var barcode = id == "" ? All("items").SelectMany(i => i["barcodes"]!.AsArray()).FirstOrDefault(b => S(b, "code") == S(r, "barcode")) : null;
-            var record = barcode?.Parent!.Parent ?? All(type.ToLower() + "s").FirstOrDefault(x => id != "" && S(x, "id") == id);
-            if (record == null)
-                return Results.Text($"{type} {id}{S(r, "barcode")} not found", statusCode: 404);
-
-            var fields = data["cardViews"]![S(r, "cardView") ?? ""]?.AsArray().Select(f => (string)f)
-                ?? record.AsObject().Where(p => p.Value is JsonValue && p.Key != "version").Select(p => p.Key);
-            return Results.Json(new { id = barcode == null ? id : "", variantCode = barcode?["variantCode"], lines = fields.Select(f => new { caption = f, value = record[f]?.ToString() }) });
+            var barcode = All("items").SelectMany(i => i["barcodes"].AsArray()).FirstOrDefault(b => id == "" && S(b, "code") == S(r, "barcode"));
+            var record = barcode?.Parent.Parent ?? All(type.ToLower() + "s").FirstOrDefault(x => id != "" && S(x, "id") == id);
+            var fields = data["cardViews"][S(r, "cardView") ?? ""]?.AsArray().Select(f => (string)f)
+                ?? record?.AsObject().Where(p => p.Value is JsonValue && p.Key != "version").Select(p => p.Key);
+            return record == null ? Refuse(404, $"{type} {id}{S(r, "barcode")} not found")
+                : Results.Json(new { id, variantCode = barcode?["variantCode"], lines = fields.Select(f => new { caption = f, value = record[f]?.ToString() }) });
         });
 
         app.MapPost("/co/headers", (JsonObject r) => All("orders").Where(o => S(o, "storeNo") == S(r, "storeNo"))
-            .Select(o => new { id = S(o, "id"), noOfLines = o["lines"]!.AsArray().Count, labelsToPrint = 0 }));
+            .Select(o => new { id = S(o, "id"), noOfLines = o["lines"].AsArray().Count }));
 
         // The order's lines are locked for the asking terminal.
         app.MapPost("/co/lines", (JsonObject r) =>
         {
             var orders = All("orders").Where(o => S(o, "id") == S(r, "orderNo")).ToList();
             orders.ForEach(o => o["lockedBy"] = S(r, "terminalNo"));
-            return new
-            {
-                lines = orders.SelectMany(o => o["lines"]!.AsArray().Select(l => new { orderNo = S(o, "id"), itemId = S(l, "itemId"), quantity = (decimal)l["quantity"] })),
-                printLabel = S(data["stores"], S(r, "storeNo")) ?? "NoLabelPrint"
-            };
+            return new { lines = orders.SelectMany(o => o["lines"].AsArray()), printLabel = S(data["stores"], S(r, "storeNo")) ?? "NoLabelPrint" };
         });
 
         app.MapPost("/co/printlabels", (JsonObject r) => Enumerable.Range(0, (int)r["noOfLablesToPrint"])
-            .Select(_ => new { documentId = S(r, "documentId"), storeNo = S(r, "storeNo"), noOfLablesToPrint = 1, boxNumber = $"BOX{nextBox++:D4}" }).ToList());
+            .Select(_ => new { documentId = S(r, "documentId"), storeNo = S(r, "storeNo"), noOfLablesToPrint = 1, boxNumber = $"BOX{++box:D4}" }).ToList());
 
         app.MapPost("/co/unlock", (JsonObject r) =>
         {
-            if (!All("users").Any(u => S(u["terminal"], "id") == S(r, "terminalNo")))
-                return false;
-            foreach (var order in All("orders").Where(o => S(o, "lockedBy") == S(r, "terminalNo")))
-                order.AsObject().Remove("lockedBy");
-            return true;
+            All("orders").Where(o => S(o, "lockedBy") == S(r, "terminalNo")).ToList().ForEach(o => o.AsObject().Remove("lockedBy"));
+            return All("users").Any(u => S(u["terminal"], "id") == S(r, "terminalNo"));
         });
 
         return app;

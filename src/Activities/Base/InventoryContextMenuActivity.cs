@@ -4,48 +4,41 @@ using Android.Views;
 using LSRetail.Omni.Domain.DataModel.Inventory.Menus;
 using Presentation.Activities.LookupDetailScreen;
 
-namespace Presentation.Activities.Base
+namespace Presentation.Activities.Base;
+
+public class InventoryContextMenuActivity : InventoryActivity
 {
-    /// <summary>
-    /// Offers one item's context actions in the options menu; an entry's id is its 1-based position.
-    /// </summary>
-    public class InventoryContextMenuActivity : InventoryActivity
+    private List<TreeNode> typeNodes = new List<TreeNode>();
+    private string itemId;
+    private string variantCode;
+
+    public void SetTypeItem(List<TreeNode> nodes, string itemId, string variantCode)
     {
-        private List<TreeNode> typeNodes = new List<TreeNode>();
-        private string itemId;
-        private string variantCode;
+        (typeNodes, this.itemId, this.variantCode) = (nodes, itemId, variantCode);
+        InvalidateOptionsMenu();
+    }
 
-        public void SetTypeItem(List<TreeNode> nodes, string itemId, string variantCode)
-        {
-            typeNodes = nodes;
-            this.itemId = itemId;
-            this.variantCode = variantCode;
-            InvalidateOptionsMenu();
-        }
+    public override bool OnCreateOptionsMenu(IMenu menu)
+    {
+        for (int i = 0; i < typeNodes.Count; i++)
+            menu.Add(0, i + 1, i, typeNodes[i].Caption);
 
-        public override bool OnCreateOptionsMenu(IMenu menu)
-        {
-            for (int i = 0; i < typeNodes.Count; i++)
-                menu.Add(0, i + 1, i, typeNodes[i].Caption);
+        return base.OnCreateOptionsMenu(menu);
+    }
 
-            return base.OnCreateOptionsMenu(menu);
-        }
+    public override bool OnOptionsItemSelected(IMenuItem item)
+    {
+        if (item.ItemId < 1 || item.ItemId > typeNodes.Count)
+            return base.OnOptionsItemSelected(item);
 
-        public override bool OnOptionsItemSelected(IMenuItem item)
-        {
-            if (item.ItemId < 1 || item.ItemId > typeNodes.Count)
-                return base.OnOptionsItemSelected(item);
-
-            var node = typeNodes[item.ItemId - 1];
-            var intent = new Intent();
-            intent.SetClass(this, typeof(LookupDetailActivity));
-            intent.PutExtra("LookupType", (int)LookupDetailFragment.LookupType.Item);
-            intent.PutExtra("EntityId", itemId);
-            intent.PutExtra("VariantId", variantCode);
-            intent.PutExtra("CardView", node.CardView);
-            intent.PutExtra("Caption", node.Caption);
-            StartActivity(intent);
-            return true;
-        }
+        var intent = new Intent();
+        intent.SetClass(this, typeof(LookupDetailActivity));
+        intent.PutExtra("LookupType", (int)LookupDetailFragment.LookupType.Item);
+        intent.PutExtra("EntityId", itemId);
+        intent.PutExtra("VariantId", variantCode);
+        intent.PutExtra("CardView", typeNodes[item.ItemId - 1].CardView);
+        intent.PutExtra("Caption", typeNodes[item.ItemId - 1].Caption);
+        StartActivity(intent);
+        return true;
     }
 }

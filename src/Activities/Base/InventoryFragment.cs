@@ -1,8 +1,7 @@
 using AndroidX.Fragment.App;
 
-namespace Presentation.Activities.Base
+namespace Presentation.Activities.Base;
+
+public class InventoryFragment : Fragment
 {
-    public class InventoryFragment : Fragment
-    {
-    }
 }

@@ -9,49 +9,46 @@ using Presentation.Activities.Menu;
 using Presentation.Models;
 using Presentation.Utils;
 
-namespace Presentation.Activities.CustomerOrderLinkingOrders
+namespace Presentation.Activities.CustomerOrderLinkingOrders;
+
+[Activity(Label = "CustomerOrderLinkingOrdersActivity")]
+public class CustomerOrderLinkingOrdersActivity : InventoryActivity
 {
-    [Activity(Label = "CustomerOrderLinkingOrdersActivity")]
-    public class CustomerOrderLinkingOrdersActivity : InventoryActivity
+    private const string CustomerOrderLinkingOrdersFragmentTag = "CustomerOrderLinkingOrdersFragmentTag";
+
+    protected override async void OnCreate(Bundle bundle)
     {
-        private const string CustomerOrderLinkingOrdersFragmentTag = "CustomerOrderLinkingOrdersFragmentTag";
+        base.OnCreate(bundle);
 
-        protected override async void OnCreate(Bundle bundle)
+        SupportActionBar.SetDisplayHomeAsUpEnabled(true);
+        SupportActionBar.SetHomeAsUpIndicator(Resource.Drawable.ic_arrow_white_left);
+
+        if (bundle == null)
         {
-            base.OnCreate(bundle);
+            // The fragment takes the chosen orders' headers from AppData.
+            AppData.CustomerPickingHeaders = await new CustomerOrderModel(this).CustomerOrderPickHeadersGet(AppData.Terminal.Store.Id) ?? new List<CustomerOrderPickHeader>();
 
-            SupportActionBar.SetDisplayHomeAsUpEnabled(true);
-            SupportActionBar.SetHomeAsUpIndicator(Resource.Drawable.ic_arrow_white_left);
-
-            if (bundle == null)
-            {
-                // The fragment picks the chosen orders' headers from AppData, so they are loaded first.
-                AppData.CustomerPickingHeaders = await new CustomerOrderModel(this).CustomerOrderPickHeadersGet(AppData.Terminal.Store.Id)
-                    ?? new List<CustomerOrderPickHeader>();
-
-                var fragment = new CustomerOrderLinkingOrdersFragment();
-                fragment.Arguments = Intent.Extras;
-                var transaction = SupportFragmentManager.BeginTransaction();
-                transaction.Replace(ContentId, fragment, CustomerOrderLinkingOrdersFragmentTag);
-                transaction.Commit();
-            }
+            var fragment = new CustomerOrderLinkingOrdersFragment();
+            fragment.Arguments = Intent.Extras;
+            var transaction = SupportFragmentManager.BeginTransaction();
+            transaction.Replace(ContentId, fragment, CustomerOrderLinkingOrdersFragmentTag);
+            transaction.Commit();
         }
+    }
 
-        public override bool OnOptionsItemSelected(IMenuItem item)
+    public override bool OnOptionsItemSelected(IMenuItem item)
+    {
+        if (item.ItemId != global::Android.Resource.Id.Home)
+            return base.OnOptionsItemSelected(item);
+
+        var fragment = SupportFragmentManager.FindFragmentByTag(CustomerOrderLinkingOrdersFragmentTag) as CustomerOrderLinkingOrdersFragment;
+        fragment?.GoBack(() =>
         {
-            if (item.ItemId != global::Android.Resource.Id.Home)
-                return base.OnOptionsItemSelected(item);
-
-            var fragment = SupportFragmentManager.FindFragmentByTag(CustomerOrderLinkingOrdersFragmentTag) as CustomerOrderLinkingOrdersFragment;
-            fragment?.GoBack(() =>
-            {
-                var intent = new Intent();
-                intent.SetClass(this, typeof(MenuActivity));
-                intent.AddFlags(ActivityFlags.ClearTop);
-                intent.AddFlags(ActivityFlags.SingleTop);
-                StartActivity(intent);
-            });
-            return true;
-        }
+            var intent = new Intent();
+            intent.SetClass(this, typeof(MenuActivity));
+            intent.AddFlags(ActivityFlags.ClearTop | ActivityFlags.SingleTop);
+            StartActivity(intent);
+        });
+        return true;
     }
 }

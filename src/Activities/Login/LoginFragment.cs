@@ -13,70 +13,66 @@ using Presentation.Activities.Menu;
 using Presentation.Utils;
 using Presentation.Utils.Utils;
 
-namespace Presentation.Activities.Login
+namespace Presentation.Activities.Login;
+
+public class LoginFragment : InventoryFragment, View.IOnClickListener
 {
-    public class LoginFragment : InventoryFragment, View.IOnClickListener
+    private EditText userName;
+    private EditText password;
+    private TextView status;
+
+    public static LoginFragment NewInstance() => new LoginFragment();
+
+    public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
     {
-        private EditText userName;
-        private EditText password;
-        private TextView status;
+        var view = ViewUtils.Inflate(inflater, Resource.Layout.login, container);
+        userName = view.FindViewById<EditText>(Resource.Id.editTextUserName);
+        password = view.FindViewById<EditText>(Resource.Id.editTextPassword);
+        status = view.FindViewById<TextView>(Resource.Id.textViewStatus);
+        view.FindViewById(Resource.Id.buttonLogin).SetOnClickListener(this);
+        return view;
+    }
 
-        public static LoginFragment NewInstance()
+    public async void OnClick(View v)
+    {
+        if (string.IsNullOrEmpty(userName.Text))
         {
-            return new LoginFragment();
+            status.Text = GetString(Resource.String.Err_UserNameEmpty);
+            return;
         }
 
-        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        try
         {
-            var view = ViewUtils.Inflate(inflater, Resource.Layout.login, container);
-            userName = view.FindViewById<EditText>(Resource.Id.editTextUserName);
-            password = view.FindViewById<EditText>(Resource.Id.editTextPassword);
-            status = view.FindViewById<TextView>(Resource.Id.textViewStatus);
-            view.FindViewById(Resource.Id.buttonLogin).SetOnClickListener(this);
-            return view;
-        }
+            var login = await BackOfficeClient.PostAsync<LoginResponse>("login", new { UserName = userName.Text, Password = password.Text });
+            AppData.Terminal = login.Terminal;
+            AppData.MenuTree = login.MenuTree;
 
-        public async void OnClick(View v)
+            var intent = new Intent();
+            intent.SetClass(Activity, typeof(MenuActivity));
+            StartActivity(intent);
+        }
+        catch (Exception ex)
         {
-            if (string.IsNullOrEmpty(userName.Text))
-            {
-                status.Text = GetString(Resource.String.Err_UserNameEmpty);
-                return;
-            }
-
-            try
-            {
-                var login = await BackOfficeClient.PostAsync<LoginResponse>("login", new { UserName = userName.Text, Password = password.Text });
-                AppData.Terminal = login.Terminal;
-                AppData.MenuTree = login.MenuTree;
-
-                var intent = new Intent();
-                intent.SetClass(Activity, typeof(MenuActivity));
-                StartActivity(intent);
-            }
-            catch (Exception ex)
-            {
-                status.Text = ex.Message;
-            }
+            status.Text = ex.Message;
         }
+    }
 
-        public async Task ReplicateAsync(ReplicationType type, bool fullReplication)
+    public async Task ReplicateAsync(ReplicationType type, bool fullReplication)
+    {
+        try
         {
-            try
-            {
-                int count = await Replicator.ReplicateAsync(type, fullReplication);
-                status.Text = $"{type}: {count} {GetString(Resource.String.Msg_Replicated)}";
-            }
-            catch (Exception ex)
-            {
-                status.Text = ex.Message;
-            }
+            int count = await Replicator.ReplicateAsync(type, fullReplication);
+            status.Text = $"{type}: {count} {GetString(Resource.String.Msg_Replicated)}";
         }
-
-        private class LoginResponse
+        catch (Exception ex)
         {
-            public Terminal Terminal { get; set; }
-            public TreeNode MenuTree { get; set; }
+            status.Text = ex.Message;
         }
+    }
+
+    private class LoginResponse
+    {
+        public Terminal Terminal { get; set; }
+        public TreeNode MenuTree { get; set; }
     }
 }

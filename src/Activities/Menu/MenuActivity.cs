@@ -1,10 +1,9 @@
 using Android.App;
 using Presentation.Activities.Base;
 
-namespace Presentation.Activities.Menu
+namespace Presentation.Activities.Menu;
+
+[Activity(Label = "Menu")]
+public class MenuActivity : InventoryActivity
 {
-    [Activity(Label = "Menu")]
-    public class MenuActivity : InventoryActivity
-    {
-    }
 }

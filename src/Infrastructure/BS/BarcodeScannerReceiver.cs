@@ -2,18 +2,14 @@ using System;
 using Android.Content;
 using LSRetail.Omni.Domain.DataModel.Inventory.Barcode;
 
-namespace Infrastructure.BS
+namespace Infrastructure.BS;
+
+public class BarcodeScannerReceiver : BroadcastReceiver
 {
-    /// <summary>
-    /// Hands the hardware scanner's broadcasts (extras Code and BarcodeType) to the subscribers.
-    /// </summary>
-    public class BarcodeScannerReceiver : BroadcastReceiver
-    {
-        public const string ScanAction = "presentation.inventory.SCAN";
+    public const string ScanAction = "presentation.inventory.SCAN";
 
-        public static event Action<string, BarcodeType> BarcodeScanned;
+    public static event Action<string, BarcodeType> BarcodeScanned;
 
-        public override void OnReceive(Context context, Intent intent) =>
-            BarcodeScanned?.Invoke(intent.GetStringExtra("Code"), Enum.Parse<BarcodeType>(intent.GetStringExtra("BarcodeType")));
-    }
+    public override void OnReceive(Context context, Intent intent) =>
+        BarcodeScanned?.Invoke(intent.GetStringExtra("Code"), Enum.Parse<BarcodeType>(intent.GetStringExtra("BarcodeType")));
 }

@@ -6,25 +6,21 @@ using System.Text.Json.Serialization;
 using System.Threading.Tasks;
 using Presentation.Utils;
 
-namespace MelriVik.Omni.Infrastructure.Data.Omniservice
+namespace MelriVik.Omni.Infrastructure.Data.Omniservice;
+
+public static class BackOfficeClient
 {
-    /// <summary>
-    /// Every request to the back office: JSON posted, JSON back; a refusal's text is thrown.
-    /// </summary>
-    public static class BackOfficeClient
+    private static readonly HttpClient Http = new HttpClient();
+    private static readonly JsonSerializerOptions Options = new JsonSerializerOptions(JsonSerializerDefaults.Web) { Converters = { new JsonStringEnumConverter() } };
+
+    public static async Task<T> PostAsync<T>(string method, object request)
     {
-        private static readonly HttpClient Http = new HttpClient();
-        private static readonly JsonSerializerOptions Options = new JsonSerializerOptions(JsonSerializerDefaults.Web) { Converters = { new JsonStringEnumConverter() } };
+        // The answer comes after the caller has moved on, as over a network.
+        await Task.Yield();
+        var response = await Http.PostAsJsonAsync(AppData.BackOfficeAddress + method, request, Options);
+        if (!response.IsSuccessStatusCode)
+            throw new Exception(await response.Content.ReadAsStringAsync());
 
-        public static async Task<T> PostAsync<T>(string method, object request)
-        {
-            // The answer comes after the caller has moved on, as over a network, also from a back office on this machine.
-            await Task.Yield();
-            var response = await Http.PostAsJsonAsync(AppData.BackOfficeAddress + method, request, Options);
-            if (!response.IsSuccessStatusCode)
-                throw new Exception(await response.Content.ReadAsStringAsync());
-
-            return await response.Content.ReadFromJsonAsync<T>(Options);
-        }
+        return await response.Content.ReadFromJsonAsync<T>(Options);
     }
 }

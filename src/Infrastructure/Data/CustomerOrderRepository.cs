@@ -2,23 +2,15 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using MelriVik.Omni.Domain.DataModel.Inventory.CustomerOrders;
 
-namespace MelriVik.Omni.Infrastructure.Data.Omniservice.Inventory.CustomerOrder
+namespace MelriVik.Omni.Infrastructure.Data.Omniservice.Inventory.CustomerOrder;
+
+public class CustomerOrderRepository
 {
-    public class CustomerOrderRepository
-    {
-        public Task<List<CustomerOrderPickHeader>> GetPickHeaders(string storeNo) =>
-            BackOfficeClient.PostAsync<List<CustomerOrderPickHeader>>("co/headers", new { StoreNo = storeNo });
+    public Task<List<CustomerOrderPickHeader>> GetPickHeaders(string storeNo) => BackOfficeClient.PostAsync<List<CustomerOrderPickHeader>>("co/headers", new { StoreNo = storeNo });
 
-        /// <summary>
-        /// The request's lines, locked for its terminal, and the store's label setting.
-        /// </summary>
-        public Task<CustomerPickingOrder> GetPickingLines(COPickingLineRequest request) =>
-            BackOfficeClient.PostAsync<CustomerPickingOrder>("co/lines", request);
+    public Task<CustomerPickingOrder> GetPickingLines(COPickingLineRequest request) => BackOfficeClient.PostAsync<CustomerPickingOrder>("co/lines", request);
 
-        public Task<List<COPickingLabel>> PrintLabels(COPickingLabel label) =>
-            BackOfficeClient.PostAsync<List<COPickingLabel>>("co/printlabels", label);
+    public Task<List<COPickingLabel>> PrintLabels(COPickingLabel label) => BackOfficeClient.PostAsync<List<COPickingLabel>>("co/printlabels", label);
 
-        public Task<bool> UnlockLines(string terminalNo) =>
-            BackOfficeClient.PostAsync<bool>("co/unlock", new { TerminalNo = terminalNo });
-    }
+    public Task<bool> UnlockLines(string terminalNo) => BackOfficeClient.PostAsync<bool>("co/unlock", new { TerminalNo = terminalNo });
 }

@@ -3,62 +3,58 @@ using System.Collections.Generic;
 using System.IO;
 using SQLite;
 
-namespace MelriVik.Omni.Inventory.Infrastructure.Data.Sqlite.Items
+namespace MelriVik.Omni.Inventory.Infrastructure.Data.Sqlite.Items;
+
+public class Item
 {
-    public class Item
-    {
-        [PrimaryKey]
-        public string Id { get; set; }
-        public string Description { get; set; }
-        public int Version { get; set; }
+    [PrimaryKey]
+    public string Id { get; set; }
+    public string Description { get; set; }
+    public int Version { get; set; }
 
-        [Ignore]
-        public List<ItemBarcode> Barcodes { get; set; } = new List<ItemBarcode>();
+    [Ignore]
+    public List<ItemBarcode> Barcodes { get; set; } = [];
+}
+
+public class ItemBarcode
+{
+    [PrimaryKey]
+    public string Code { get; set; }
+    public string ItemId { get; set; }
+    public string VariantCode { get; set; }
+}
+
+public class Customer
+{
+    [PrimaryKey]
+    public string Id { get; set; }
+    public string Name { get; set; }
+    public int Version { get; set; }
+}
+
+public class Vendor
+{
+    [PrimaryKey]
+    public string Id { get; set; }
+    public string Name { get; set; }
+    public int Version { get; set; }
+}
+
+public class ItemRepository
+{
+    private static SQLiteConnection database;
+
+    public static SQLiteConnection Database => database ??= Open();
+
+    private static SQLiteConnection Open()
+    {
+        var db = new SQLiteConnection(Path.Combine(AppContext.BaseDirectory, "inventory.db3"));
+        db.CreateTables<Item, ItemBarcode, Customer, Vendor>();
+        return db;
     }
 
-    public class ItemBarcode
-    {
-        [PrimaryKey]
-        public string Code { get; set; }
-        public string ItemId { get; set; }
-        public string VariantCode { get; set; }
-    }
+    public Item GetItem(string id) => Database.Find<Item>(id);
 
-    public class Customer
-    {
-        [PrimaryKey]
-        public string Id { get; set; }
-        public string Name { get; set; }
-        public int Version { get; set; }
-    }
-
-    public class Vendor
-    {
-        [PrimaryKey]
-        public string Id { get; set; }
-        public string Name { get; set; }
-        public int Version { get; set; }
-    }
-
-    /// <summary>
-    /// The local store: one SQLite file with items and their barcodes, customers and vendors.
-    /// </summary>
-    public class ItemRepository
-    {
-        private static SQLiteConnection database;
-
-        public static SQLiteConnection Database => database ??= Open();
-
-        private static SQLiteConnection Open()
-        {
-            var db = new SQLiteConnection(Path.Combine(AppContext.BaseDirectory, "inventory.db3"));
-            db.CreateTables<Item, ItemBarcode, Customer, Vendor>();
-            return db;
-        }
-
-        public Item GetItem(string id) => Database.Find<Item>(id);
-
-        public Item GetItemByBarcode(string barcode) =>
-            Database.FindWithQuery<Item>("select Item.* from Item join ItemBarcode on ItemBarcode.ItemId = Item.Id where ItemBarcode.Code = ?", barcode);
-    }
+    public Item GetItemByBarcode(string barcode) =>
+        Database.FindWithQuery<Item>("select Item.* from Item join ItemBarcode on ItemBarcode.ItemId = Item.Id where ItemBarcode.Code = ?", barcode);
 }

@@ -4,55 +4,47 @@ using System.Threading.Tasks;
 using MelriVik.Omni.Infrastructure.Data.Omniservice;
 using MelriVik.Omni.Inventory.Infrastructure.Data.Sqlite.Items;
 
-namespace LSRetail.Omni.Infrastructure.Data.Replication.Inventory.Main
+namespace LSRetail.Omni.Infrastructure.Data.Replication.Inventory.Main;
+
+public enum ReplicationType
 {
-    public enum ReplicationType
+    Item,
+    CustomerVendor
+}
+
+// Full empties the type's tables first; both take the records above the highest version stored.
+public static class Replicator
+{
+    public static async Task<int> ReplicateAsync(ReplicationType type, bool fullReplication)
     {
-        Item,
-        CustomerVendor
+        var db = ItemRepository.Database;
+        var tables = type == ReplicationType.Item ? new[] { "Item", "ItemBarcode" } : new[] { "Customer", "Vendor" };
+        if (fullReplication)
+            tables.ToList().ForEach(table => db.Execute($"delete from {table}"));
+
+        int version = tables.Where(t => t != "ItemBarcode").Max(t => db.ExecuteScalar<int>($"select ifnull(max(Version), 0) from {t}"));
+        var records = await BackOfficeClient.PostAsync<Records>("replicate", new { Type = type, Version = version });
+
+        db.RunInTransaction(() =>
+        {
+            foreach (var item in records.Items)
+            {
+                db.InsertOrReplace(item);
+                db.Execute("delete from ItemBarcode where ItemId = ?", item.Id);
+                item.Barcodes.ForEach(barcode => barcode.ItemId = item.Id);
+                db.InsertAll(item.Barcodes);
+            }
+            records.Customers.ForEach(customer => db.InsertOrReplace(customer));
+            records.Vendors.ForEach(vendor => db.InsertOrReplace(vendor));
+        });
+
+        return records.Items.Count + records.Customers.Count + records.Vendors.Count;
     }
 
-    /// <summary>
-    /// Full empties the type's local tables and takes every record; an update takes the records
-    /// above the highest version stored. Answers how many records came.
-    /// </summary>
-    public static class Replicator
+    private class Records
     {
-        public static async Task<int> ReplicateAsync(ReplicationType type, bool fullReplication)
-        {
-            var db = ItemRepository.Database;
-            var tables = type == ReplicationType.Item ? new[] { "Item", "ItemBarcode" } : new[] { "Customer", "Vendor" };
-
-            if (fullReplication)
-            {
-                foreach (var table in tables)
-                    db.Execute($"delete from {table}");
-            }
-
-            int version = tables.Where(t => t != "ItemBarcode").Max(t => db.ExecuteScalar<int>($"select ifnull(max(Version), 0) from {t}"));
-            var records = await BackOfficeClient.PostAsync<Records>("replicate", new { Type = type, Version = version });
-
-            db.RunInTransaction(() =>
-            {
-                foreach (var item in records.Items)
-                {
-                    db.InsertOrReplace(item);
-                    db.Execute("delete from ItemBarcode where ItemId = ?", item.Id);
-                    item.Barcodes.ForEach(barcode => barcode.ItemId = item.Id);
-                    db.InsertAll(item.Barcodes);
-                }
-                records.Customers.ForEach(customer => db.InsertOrReplace(customer));
-                records.Vendors.ForEach(vendor => db.InsertOrReplace(vendor));
-            });
-
-            return records.Items.Count + records.Customers.Count + records.Vendors.Count;
-        }
-
-        private class Records
-        {
-            public List<Item> Items { get; set; } = new List<Item>();
-            public List<Customer> Customers { get; set; } = new List<Customer>();
-            public List<Vendor> Vendors { get; set; } = new List<Vendor>();
-        }
+        public List<Item> Items { get; set; } = [];
+        public List<Customer> Customers { get; set; } = [];
+        public List<Vendor> Vendors { get; set; } = [];
     }
 }
