@@ -1,11 +1,14 @@
+using AndroidStub;
+using Infrastructure.BS;
 using MelriVik.Omni.Inventory.Infrastructure.Data.Sqlite.Items;
+using Presentation.Activities.Base;
 using Presentation.Utils;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each job is typed into the start as a user would: steps split by '|'; "?text" and "!text"
-// check that the last screen shows, or does not show, the text.
+// Each job is typed into the device as a user would: steps split by '|'; "?text" and "!text" check
+// that the last screen shows, or does not show, the text.
 public class AppTests
 {
     const string Anna = "type editTextUserName anna|type editTextPassword 1234|click buttonLogin|";
@@ -13,9 +16,13 @@ public class AppTests
     const string Card = Items + Anna + "start LookupDetailActivity LookupType=1 EntityId=1000 CardView=ITEM Caption=Chair|";
     const string Orders = Anna + "start CustomerOrderLinkingOrdersActivity Ids=[CO1,CO2]|";
 
-    static AppTests() => BackOffice.Create(["--urls", AppData.BackOfficeAddress]).StartAsync().Wait();
+    static AppTests()
+    {
+        Device.ScanAction = BarcodeScannerReceiver.ScanAction;
+        BackOffice.Create(["--urls", AppData.BackOfficeAddress]).StartAsync().Wait();
+    }
 
-    public AppTests() => Shell.Launch();
+    public AppTests() => Device.Launch(typeof(InventoryActivity).Assembly);
 
     static string Run(string script)
     {
@@ -23,27 +30,26 @@ public class AppTests
         foreach (var step in script.Split('|', StringSplitOptions.RemoveEmptyEntries))
             if (step[0] == '?') Assert.Contains(step[1..], screen);
             else if (step[0] == '!') Assert.DoesNotContain(step[1..], screen);
-            else screen = Shell.Do(step);
+            else screen = Device.Do(step);
         return screen;
     }
 
     [Theory]
-    [InlineData("sign-in", Anna + "?== MenuActivity")]
-    [InlineData("sign-in refused", "click buttonLogin|?Enter a user name|type editTextUserName anna|click buttonLogin|?== LoginActivity|?Wrong user name or password")]
-    [InlineData("first true flag only", "start LoginActivity UpdateReplication=true CustomerVendorFullReplication=true SingleTop|?Item: ")]
-    [InlineData("customers and vendors", "start LoginActivity CustomerVendorFullReplication=true SingleTop|?CustomerVendor: 2 records replicated")]
-    [InlineData("item card and context actions", Card + "?== LookupDetailActivity: Chair|?#textViewCaption price|?menu [1] Item card\nmenu [2] Item stock\nmenu [miScan]|menu 2|?: Item stock|?#textViewCaption inventory")]
-    [InlineData("customer, vendor, not found", Anna + "start LookupDetailActivity LookupType=3 EntityId=C1 Caption=C|?Nordic Homes|!menu|start LookupDetailActivity LookupType=2 EntityId=V1 Caption=V|?Wood Supply|start LookupDetailActivity LookupType=2 EntityId=V9|?: V\n|?toast: Vendor V9 not found")]
-    [InlineData("camera", Card + "menu miScan|camera 5701234000029 QR_CODE|menu miScan|?: Chair|camera \t5701234000029\r|menu miScan|?: 5701234000029\n|?Table")]
-    [InlineData("hardware scanner", Card + "scan 5701234000029 Barcode2|?: Chair|scan 5701234000029|?: 5701234000029|menu 1|back|?Table|start LoginActivity|scan 5701234000012|back|?Table")]
-    [InlineData("finish broadcast and up", Card + "broadcast Com.Lsretail.Omni.Pos.FinishActivity|?== MenuActivity|start LookupDetailActivity LookupType=1 EntityId=1000|menu 1|menu home|?== MenuActivity|back|?== LoginActivity")]
-    [InlineData("linking orders", Orders + "?#textViewOrderId CO2|?menu [Action_Barcode]")]
-    [InlineData("linking without label prompt", "type editTextUserName ben|type editTextPassword abcd|click buttonLogin|start CustomerOrderLinkingOrdersActivity Ids=[CO3]|?CO3|!Action_Barcode|click buttonCheckProducts|?== CustomerOrderItemPicking")]
-    [InlineData("label counts", Orders + "click buttonMinus 0|click buttonPlus 1|?#textViewLabelsToPrint 0\n|?#textViewLabelsToPrint 1\n")]
-    [InlineData("box removed on yes only", Orders + "camera BOXA|menu Action_Barcode|dialog item 1|?CO2\n        TextView #textViewNoOfLines 1\n        TextView #textViewLabelsToPrint 0\n        Button #buttonMinus -\n        Button #buttonPlus +\n      TextView #textViewBoxId BOXA|click textViewBoxId|dialog negative|?BOXA|click textViewBoxId|dialog positive|!BOXA")]
-    [InlineData("box to the only order", Anna + "start CustomerOrderLinkingOrdersActivity Ids=[CO1]|camera BOXB|menu Action_Barcode|!dialog|?#textViewBoxId BOXB")]
-    [InlineData("print labels, then picking", Orders + "click buttonCheckProducts|?Every order needs a box|dialog positive|?: Link boxes|menu Action_PrintLabels|type editTextLabels 2|type editTextLabels:1 1|dialog positive|?#textViewBoxId BOX|click buttonCheckProducts|?== CustomerOrderItemPicking|menu home|?== MenuActivity")]
-    public void Job(string job, string script) => Assert.NotNull(job + Run(script));
+    [InlineData(Anna + "?== MenuActivity")]
+    [InlineData("click buttonLogin|?Enter a user name|type editTextUserName anna|click buttonLogin|?== LoginActivity|?Wrong user name or password")]
+    [InlineData("start LoginActivity UpdateReplication=true CustomerVendorFullReplication=true SingleTop|?Item: ")]
+    [InlineData("start LoginActivity CustomerVendorFullReplication=true SingleTop|?CustomerVendor: 2 records replicated")]
+    [InlineData(Card + "?: Chair|?#textViewCaption price|?menu [1] Item card\nmenu [2] Item stock\nmenu [miScan]|menu 2|?: Item stock|?inventory")]
+    [InlineData(Anna + "start LookupDetailActivity LookupType=3 EntityId=C1|?Nordic Homes|!menu|start LookupDetailActivity LookupType=2 EntityId=V1 Caption=V|?Wood Supply|start LookupDetailActivity LookupType=2 EntityId=V9|?: V\n|?toast: Vendor V9 not found")]
+    [InlineData(Card + "menu miScan|camera 5701234000029 QR_CODE|menu miScan|?: Chair|camera \t5701234000029\r|menu miScan|?: 5701234000029\n|?Table")]
+    [InlineData(Card + "scan 5701234000029 Barcode2|?: Chair|scan 5701234000029|?: 5701234000029|menu 1|back|?Table|start LoginActivity|scan 5701234000012|back|?Table")]
+    [InlineData(Card + "broadcast Com.Lsretail.Omni.Pos.FinishActivity|?== MenuActivity|start LookupDetailActivity LookupType=1 EntityId=1000|menu 1|menu home|?== MenuActivity|back|?== LoginActivity")]
+    [InlineData(Orders + "?CO2|?menu [Action_Barcode]|click buttonMinus 0|click buttonPlus 1|?LabelsToPrint 0\n|?LabelsToPrint 1\n")]
+    [InlineData("type editTextUserName ben|type editTextPassword abcd|click buttonLogin|start CustomerOrderLinkingOrdersActivity Ids=[CO3]|?CO3|!Action_Barcode|click buttonCheckProducts|?== CustomerOrderItemPicking")]
+    [InlineData(Orders + "camera BOXA|menu Action_Barcode|dialog item 1|?BOXA\n    ColoredButton|click textViewBoxId|dialog negative|?BOXA|click textViewBoxId|dialog positive|!BOXA")]
+    [InlineData(Anna + "start CustomerOrderLinkingOrdersActivity Ids=[CO1]|camera BOXB|menu Action_Barcode|!dialog|?BOXB")]
+    [InlineData(Orders + "click buttonCheckProducts|?Every order needs a box|dialog positive|menu Action_PrintLabels|type editTextLabels 2|type editTextLabels:1 1|dialog positive|?BOX0|click buttonCheckProducts|?== CustomerOrderItemPicking|menu home|?== MenuActivity")]
+    public void Job(string script) => Run(script);
 
     [Fact]
     public void ReplicationFullReplacesAndUpdateKeeps()

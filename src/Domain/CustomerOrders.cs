@@ -17,20 +17,15 @@ public class CustomerOrderPickHeader
 
 public class CustomerPickingOrder
 {
-    public List<CustomerOrderPickHeader> CustomerOrders { get; set; } = new List<CustomerOrderPickHeader>();
-    public List<COPickingLine> Lines { get; set; } = new List<COPickingLine>();
-    public List<CustomerPickingBox> Boxes { get; set; } = new List<CustomerPickingBox>();
+    public List<CustomerOrderPickHeader> CustomerOrders { get; set; } = [];
+    public List<COPickingLine> Lines { get; set; } = [];
+    public List<CustomerPickingBox> Boxes { get; set; } = [];
     public LabelSetting PrintLabel { get; set; }
 }
 
-public class CustomerPickingBox
+public class CustomerPickingBox(string id)
 {
-    public CustomerPickingBox(string id)
-    {
-        Id = id;
-    }
-
-    public string Id { get; set; }
+    public string Id { get; set; } = id;
     public string CustomerOrderNumber { get; set; }
 }
 
@@ -46,7 +41,6 @@ public class COPickingLine
 {
     public string ItemId { get; set; }
     public string ItemDescription { get; set; }
-    public decimal Quantity { get; set; }
 }
 
 public class COPickingLabel

@@ -16,7 +16,7 @@ namespace LSRetail.Omni.Domain.DataModel.Inventory.Lookups
     {
         public string Id { get; set; }
         public string VariantCode { get; set; }
-        public List<LookupLine> Lines { get; set; } = new List<LookupLine>();
+        public List<LookupLine> Lines { get; set; } = [];
     }
 
     public class LookupLine
@@ -33,7 +33,7 @@ namespace LSRetail.Omni.Domain.DataModel.Inventory.Menus
         public string Caption { get; set; }
         public string CardView { get; set; }
         public ContextMenu.ContextMenu.ContextMenuType? ContextType { get; set; }
-        public List<TreeNode> Nodes { get; set; } = new List<TreeNode>();
+        public List<TreeNode> Nodes { get; set; } = [];
     }
 }
 

@@ -33,6 +33,7 @@ public class ItemModel(Context context)
         var result = new ItemBarcodeResult { Item = new ItemRepository().GetItemByBarcode(barcode) };
         if (result.Item == null && showError)
             UiHelper.ShowError(context, context.GetString(Resource.String.Err_ItemNotFound));
+
         return Task.FromResult(result);
     }
 }

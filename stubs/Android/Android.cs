@@ -46,13 +46,13 @@ namespace Android.Content
         public Res.Resources Resources { get; } = new();
         public string GetString(int resId) => ResourceFiles.Text("String", resId);
         public void StartActivity(Intent intent) => Device.StartActivity(intent);
-        public Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) { Device.Receivers[receiver] = filter.Action; return null; }
+        public Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) { Device.Receivers[receiver] = filter; return null; }
         public void UnregisterReceiver(BroadcastReceiver receiver) => Device.Receivers.Remove(receiver);
     }
 
     public abstract class BroadcastReceiver { public abstract void OnReceive(Context context, Intent intent); }
 
-    public class IntentFilter(string action) { internal string Action => action; }
+    public class IntentFilter(string action) : List<string>([action]) { public void AddAction(string action) => Add(action); }
 
     public class DialogClickEventArgs(int which) : EventArgs { public int Which => which; }
 }

@@ -55,7 +55,7 @@ public static class ResourceFiles
 public static class Device
 {
     private static readonly List<Activity> Stack = [];
-    internal static readonly Dictionary<BroadcastReceiver, string> Receivers = [];
+    internal static readonly Dictionary<BroadcastReceiver, IntentFilter> Receivers = [];
     private static readonly Looper Looper = new();
     public static AlertDialog Dialog { get; internal set; }
     public static string Toast { get; internal set; }
@@ -63,7 +63,7 @@ public static class Device
 
     private static List<Fragment> Fragments(Activity a) => (a as FragmentActivity)?.SupportFragmentManager.ToList() ?? [];
 
-    public static void StartActivity(Intent intent)
+    internal static void StartActivity(Intent intent)
     {
         var existing = Stack.LastOrDefault(a => a.GetType() == intent.Component);
         bool reuse = existing != null && intent.Flags.HasFlag(ActivityFlags.SingleTop) && (existing == Top || intent.Flags.HasFlag(ActivityFlags.ClearTop));
@@ -129,37 +129,73 @@ public static class Device
 
     public static void Run(Action action) => Looper.Run(action);
 
-    public static void Reset() => Run(() =>
+    // The action the hardware scanner's broadcasts carry, as set on the device.
+    public static string ScanAction { get; set; }
+
+    // Starts the app's MainLauncher activity afresh.
+    public static string Launch(Assembly app)
     {
-        while (Top != null) Finish(Top);
-        (Dialog, Toast) = (null, null);
-        ZXing.Mobile.MobileBarcodeScanner.Shown.Clear();
-    });
-
-    // What a user does, each to be run by Run.
-    public static void Broadcast(Intent intent) => Receivers.Where(r => r.Value == intent.Action).ToList().ForEach(r => r.Key.OnReceive(Application.Context, intent));
-
-    public static View Find(string id, int n) => Top.Root.All().Concat(Dialog?.View?.All() ?? []).Where(v => v.Id == ResourceFiles.Id(id)).ElementAt(n);
-
-    public static void ChooseMenu(string id)
-    {
-        var item = id == "home" ? new MenuItem(Android.Resource.Id.Home, id)
-            : Top.Menu.Find(i => i.Visible && i.ItemId == (int.TryParse(id, out var n) ? n : ResourceFiles.Id(id))) ?? throw new ArgumentException("no menu item " + id);
-        if (!Top.OnOptionsItemSelected(item)) Fragments(Top).FirstOrDefault(f => f.HasOptionsMenu && f.OnOptionsItemSelected(item));
+        Run(() =>
+        {
+            while (Top != null) Finish(Top);
+            (Dialog, Toast, activities) = (null, null, app.GetTypes().Where(t => t.IsSubclassOf(typeof(Activity))).ToArray());
+            ZXing.Mobile.MobileBarcodeScanner.Shown.Clear();
+        });
+        return Do("start " + activities.Single(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true).Name);
     }
 
-    // "positive" or "negative" presses that button, "item" picks item n.
-    public static void ChooseInDialog(string button, int n)
+    private static Type[] activities;
+
+    // What a user does, one command a line; answers the screen.
+    public static string Do(string line)
     {
+        try
+        {
+            Run(() => Execute(line.Split(' ', StringSplitOptions.RemoveEmptyEntries)));
+            return Screen();
+        }
+        catch (Exception e)
+        {
+            return $"error: {e.Message}\n{Screen()}";
+        }
+    }
+
+    private static void Execute(string[] w)
+    {
+        int N(int i) => w.Length > i ? int.Parse(w[i]) : 0;
+        View Find(string id, int n) => Top.Root.All().Concat(Dialog?.View?.All() ?? []).Where(v => v.Id == ResourceFiles.Id(id)).ElementAt(n);
+        void Broadcast(Intent intent) => Receivers.Where(r => r.Value.Contains(intent.Action)).ToList().ForEach(r => r.Key.OnReceive(Application.Context, intent));
         var dialog = Dialog;
-        dialog.Dismiss();
-        dialog.Buttons[button].Clicked(dialog, new DialogClickEventArgs(button == "item" ? n : button == "positive" ? -1 : -2));
-    }
-
-    public static void Back()
-    {
-        if (Dialog != null) Dialog.Dismiss();
-        else Finish(Top);
+        switch (w.FirstOrDefault())
+        {
+            case "start":
+                var intent = new Intent().SetClass(null, activities.Single(t => t.Name == w[1]));
+                foreach (var arg in w.Skip(2).Select(a => a.Split('=', 2)))
+                    if (arg.Length == 1) intent.AddFlags(Enum.Parse<ActivityFlags>(arg[0]));
+                    else intent.PutExtra(arg[0], arg[1].StartsWith('[') ? arg[1].Trim('[', ']').Split(',') : arg[1]);
+                StartActivity(intent);
+                break;
+            case "type":
+                var id = w[1].Split(':');
+                ((TextView)Find(id[0], id.Length > 1 ? int.Parse(id[1]) : 0)).Text = string.Join(' ', w.Skip(2));
+                break;
+            case "click": Find(w[1], N(2)).PerformClick(); break;
+            case "menu":
+                var item = w[1] == "home" ? new MenuItem(Android.Resource.Id.Home, "home")
+                    : Top.Menu.Find(i => i.Visible && i.ItemId == (int.TryParse(w[1], out var n) ? n : ResourceFiles.Id(w[1]))) ?? throw new ArgumentException("no menu item " + w[1]);
+                if (!Top.OnOptionsItemSelected(item)) Fragments(Top).FirstOrDefault(f => f.HasOptionsMenu && f.OnOptionsItemSelected(item));
+                break;
+            case "dialog":
+                dialog.Dismiss();
+                dialog.Buttons[w[1]].Clicked(dialog, new DialogClickEventArgs(w[1] == "item" ? N(2) : w[1] == "positive" ? -1 : -2));
+                break;
+            case "camera": ZXing.Mobile.MobileBarcodeScanner.Shown.Enqueue(new ZXing.Result(w[1], null, null, Enum.Parse<ZXing.BarcodeFormat>(w.Length > 2 ? w[2] : "CODE_128"))); break;
+            case "scan": Broadcast(new Intent(ScanAction).PutExtra("Code", w[1]).PutExtra("BarcodeType", w.Length > 2 ? w[2] : "Barcode1")); break;
+            case "broadcast": Broadcast(new Intent(w[1])); break;
+            case "back": if (dialog != null) dialog.Dismiss(); else Finish(Top); break;
+            case null: break;
+            default: throw new ArgumentException("no command " + w[0]);
+        }
     }
 
     public static string Screen()

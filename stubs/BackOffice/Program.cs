@@ -48,7 +48,7 @@ public static class BackOffice
         });
 
         app.MapPost("/co/printlabels", (JsonObject r) => Enumerable.Range(0, (int)r["noOfLablesToPrint"])
-            .Select(_ => new { documentId = S(r, "documentId"), storeNo = S(r, "storeNo"), noOfLablesToPrint = 1, boxNumber = $"BOX{++box:D4}" }).ToList());
+            .Select(_ => new { documentId = S(r, "documentId"), boxNumber = $"BOX{++box:D4}" }).ToList());
 
         app.MapPost("/co/unlock", (JsonObject r) =>
         {

@@ -70,9 +70,5 @@ public class LoginFragment : InventoryFragment, View.IOnClickListener
         }
     }
 
-    private class LoginResponse
-    {
-        public Terminal Terminal { get; set; }
-        public TreeNode MenuTree { get; set; }
-    }
+    private record LoginResponse(Terminal Terminal, TreeNode MenuTree);
 }

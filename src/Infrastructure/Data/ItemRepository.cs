@@ -21,7 +21,6 @@ public class ItemBarcode
     [PrimaryKey]
     public string Code { get; set; }
     public string ItemId { get; set; }
-    public string VariantCode { get; set; }
 }
 
 public class Customer
