@@ -39,7 +39,7 @@ public class AppTests
     [InlineData("click buttonLogin|?Enter a user name|type editTextUserName anna|click buttonLogin|?== LoginActivity|?Wrong user name or password")]
     [InlineData("start LoginActivity UpdateReplication=true CustomerVendorFullReplication=true SingleTop|?Item: ")]
     [InlineData("start LoginActivity CustomerVendorFullReplication=true SingleTop|?CustomerVendor: 2 records replicated")]
-    [InlineData(Card + "?: Chair|?#textViewCaption price|?menu [1] Item card\nmenu [2] Item stock\nmenu [miScan]|menu 2|?: Item stock|?inventory")]
+    [InlineData(Card + "?: Chair|?TextView # price: 49.00|?menu [1] Item card\nmenu [2] Item stock\nmenu [miScan]|menu 2|?: Item stock|?inventory: 12")]
     [InlineData(Anna + "start LookupDetailActivity LookupType=3 EntityId=C1|?Nordic Homes|!menu|start LookupDetailActivity LookupType=2 EntityId=V1 Caption=V|?Wood Supply|start LookupDetailActivity LookupType=2 EntityId=V9|?: V\n|?toast: Vendor V9 not found")]
     [InlineData(Card + "menu miScan|camera 5701234000029 QR_CODE|menu miScan|?: Chair|camera \t5701234000029\r|menu miScan|?: 5701234000029\n|?Table")]
     [InlineData(Card + "scan 5701234000029 Barcode2|?: Chair|scan 5701234000029|?: 5701234000029|menu 1|back|?Table|start LoginActivity|scan 5701234000012|back|?Table")]

@@ -22,9 +22,6 @@ public class LookupDetailAdapter : RecyclerView.Adapter
     public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType) =>
         new ViewHolder(ViewUtils.Inflate(LayoutInflater.From(parent.Context), Resource.Layout.lookup_line, parent));
 
-    public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
-    {
-        holder.ItemView.FindViewById<TextView>(Resource.Id.textViewCaption).Text = lines[position].Caption;
-        holder.ItemView.FindViewById<TextView>(Resource.Id.textViewValue).Text = lines[position].Value;
-    }
+    public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position) =>
+        ((TextView)holder.ItemView).Text = $"{lines[position].Caption}: {lines[position].Value}";
 }

@@ -8,7 +8,6 @@ namespace MelriVik.Omni.Domain.Services.Inventory.CustomerOrders;
 
 public class CustomerOrderService(CustomerOrderRepository repository)
 {
-    // The headers as the orders, each request's lines with the item descriptions from the local store, and the store's label setting.
     public async Task<CustomerPickingOrder> GetPickingOrder(ItemRepository itemRepository, List<CustomerOrderPickHeader> headers, List<COPickingLineRequest> requests)
     {
         var order = new CustomerPickingOrder { CustomerOrders = headers };

@@ -4,10 +4,6 @@ namespace Presentation;
 
 public partial class Resource
 {
-    public static class Boolean
-    {
-        public const int UseDebugSettings = 0;
-    }
     public static class Drawable
     {
         public const int back = 0, ic_arrow_white_left = 1;
@@ -17,8 +13,8 @@ public partial class Resource
         public const int recyclerViewCustomerOrders = 1000, buttonCheckProducts = 1001, textViewBoxId = 1002,
             textViewOrderId = 1003, textViewNoOfLines = 1004, textViewLabelsToPrint = 1005, buttonMinus = 1006,
             buttonPlus = 1007, itemLookupRecyclerView = 1008, editTextUserName = 1009, editTextPassword = 1010,
-            buttonLogin = 1011, textViewStatus = 1012, textViewCaption = 1013, textViewValue = 1014,
-            editTextLabels = 1015, miScan = 1016, Action_Barcode = 1017, Action_PrintLabels = 1018;
+            buttonLogin = 1011, textViewStatus = 1012,
+            editTextLabels = 1013, miScan = 1014, Action_Barcode = 1015, Action_PrintLabels = 1016;
     }
     public static class Layout
     {
@@ -34,6 +30,6 @@ public partial class Resource
         public const int BackOfficeAddress = 0, Btn_Login = 1, Err_UserNameEmpty = 2, Msg_Replicated = 3,
             Err_ItemNotFound = 4, Action_Scan = 5, Action_PrintLabels = 6, Btn_CheckProducts = 7, Btn_Print = 8,
             Title_CustomerOrderCreatePicking = 9, Msg_DeleteBox = 10, Header_SelectOrder = 11, Err_NoLabelPrint = 12,
-            str_cancel = 13, str_yes = 14, str_ok = 15;
+            str_cancel = 13, str_yes = 14, str_ok = 15, UseDebugSettings = 16;
     }
 }

@@ -19,7 +19,7 @@ public static class AppData
 
     public static string BackOfficeAddress => Application.Context.GetString(Resource.String.BackOfficeAddress);
 
-    public static bool UseDebugSettings(Context context) => context.Resources.GetBoolean(Resource.Boolean.UseDebugSettings);
+    public static bool UseDebugSettings(Context context) => bool.Parse(context.GetString(Resource.String.UseDebugSettings));
 
     public static void SubscribeToScanner(Action<string, BarcodeType> handler) => BarcodeScannerReceiver.BarcodeScanned += handler;
 

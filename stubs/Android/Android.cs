@@ -43,7 +43,6 @@ namespace Android.Content
 
     public class Context
     {
-        public Res.Resources Resources { get; } = new();
         public string GetString(int resId) => ResourceFiles.Text("String", resId);
         public void StartActivity(Intent intent) => Device.StartActivity(intent);
         public Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) { Device.Receivers[receiver] = filter; return null; }
@@ -59,9 +58,4 @@ namespace Android.Content
 
 namespace Android.Content.PM { [Flags] public enum ConfigChanges { Orientation = 128, ScreenSize = 1024 } }
 
-namespace Android.Content.Res
-{
-    public enum Orientation { Undefined, Portrait, Landscape }
-
-    public class Resources { public bool GetBoolean(int id) => bool.Parse(ResourceFiles.Text("Boolean", id)); }
-}
+namespace Android.Content.Res { public enum Orientation { Undefined, Portrait, Landscape } }

@@ -25,7 +25,6 @@ public class CustomerOrderLinkingOrdersActivity : InventoryActivity
 
         if (bundle == null)
         {
-            // The fragment takes the chosen orders' headers from AppData.
             AppData.CustomerPickingHeaders = await new CustomerOrderModel(this).CustomerOrderPickHeadersGet(AppData.Terminal.Store.Id) ?? new List<CustomerOrderPickHeader>();
 
             var fragment = new CustomerOrderLinkingOrdersFragment();

@@ -25,18 +25,8 @@ public static class Replicator
         int version = tables.Where(t => t != "ItemBarcode").Max(t => db.ExecuteScalar<int>($"select ifnull(max(Version), 0) from {t}"));
         var records = await BackOfficeClient.PostAsync<Records>("replicate", new { Type = type, Version = version });
 
-        db.RunInTransaction(() =>
-        {
-            foreach (var item in records.Items)
-            {
-                db.InsertOrReplace(item);
-                db.Execute("delete from ItemBarcode where ItemId = ?", item.Id);
-                item.Barcodes.ForEach(barcode => barcode.ItemId = item.Id);
-                db.InsertAll(item.Barcodes);
-            }
-            records.Customers.ForEach(customer => db.InsertOrReplace(customer));
-            records.Vendors.ForEach(vendor => db.InsertOrReplace(vendor));
-        });
+        foreach (var table in new IEnumerable<object>[] { records.Items, records.Items.SelectMany(item => item.Barcodes), records.Customers, records.Vendors })
+            db.InsertAll(table, "OR REPLACE");
 
         return records.Items.Count + records.Customers.Count + records.Vendors.Count;
     }
