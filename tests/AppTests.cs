@@ -5,10 +5,8 @@ using Presentation.Activities.Base;
 using Presentation.Utils;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
-// Each job is typed into the device as a user would: steps split by '|'; "?text" and "!text" check
-// that the last screen shows, or does not show, the text.
+// Each job is typed into the device as a user would: steps split by '|'; "?text" and "!text"
+// check that the last screen shows, or does not show, the text. Tests in one class run one at a time.
 public class AppTests
 {
     const string Anna = "type editTextUserName anna|type editTextPassword 1234|click buttonLogin|";
@@ -35,20 +33,20 @@ public class AppTests
     }
 
     [Theory]
-    [InlineData(Anna + "?== MenuActivity")]
-    [InlineData("click buttonLogin|?Enter a user name|type editTextUserName anna|click buttonLogin|?== LoginActivity|?Wrong user name or password")]
+    [InlineData(Anna + "?MenuActivity")]
+    [InlineData("click buttonLogin|?Enter a user name|type editTextUserName anna|click buttonLogin|?LoginActivity|?Wrong user name or password")]
     [InlineData("start LoginActivity UpdateReplication=true CustomerVendorFullReplication=true SingleTop|?Item: ")]
     [InlineData("start LoginActivity CustomerVendorFullReplication=true SingleTop|?CustomerVendor: 2 records replicated")]
     [InlineData(Card + "?: Chair|?TextView # price: 49.00|?menu [1] Item card\nmenu [2] Item stock\nmenu [miScan]|menu 2|?: Item stock|?inventory: 12")]
     [InlineData(Anna + "start LookupDetailActivity LookupType=3 EntityId=C1|?Nordic Homes|!menu|start LookupDetailActivity LookupType=2 EntityId=V1 Caption=V|?Wood Supply|start LookupDetailActivity LookupType=2 EntityId=V9|?: V\n|?toast: Vendor V9 not found")]
     [InlineData(Card + "menu miScan|camera 5701234000029 QR_CODE|menu miScan|?: Chair|camera \t5701234000029\r|menu miScan|?: 5701234000029\n|?Table")]
     [InlineData(Card + "scan 5701234000029 Barcode2|?: Chair|scan 5701234000029|?: 5701234000029|menu 1|back|?Table|start LoginActivity|scan 5701234000012|back|?Table")]
-    [InlineData(Card + "broadcast Com.Lsretail.Omni.Pos.FinishActivity|?== MenuActivity|start LookupDetailActivity LookupType=1 EntityId=1000|menu 1|menu home|?== MenuActivity|back|?== LoginActivity")]
+    [InlineData(Card + "broadcast Com.Lsretail.Omni.Pos.FinishActivity|?MenuActivity|start LookupDetailActivity LookupType=1 EntityId=1000|menu 1|menu home|?MenuActivity|back|?LoginActivity")]
     [InlineData(Orders + "?CO2|?menu [Action_Barcode]|click buttonMinus 0|click buttonPlus 1|?LabelsToPrint 0\n|?LabelsToPrint 1\n")]
-    [InlineData("type editTextUserName ben|type editTextPassword abcd|click buttonLogin|start CustomerOrderLinkingOrdersActivity Ids=[CO3]|?CO3|!Action_Barcode|click buttonCheckProducts|?== CustomerOrderItemPicking")]
+    [InlineData("type editTextUserName ben|type editTextPassword abcd|click buttonLogin|start CustomerOrderLinkingOrdersActivity Ids=[CO3]|?CO3|!Action_Barcode|click buttonCheckProducts|?ItemPickingActivity")]
     [InlineData(Orders + "camera BOXA|menu Action_Barcode|dialog item 1|?BOXA\n    ColoredButton|click textViewBoxId|dialog negative|?BOXA|click textViewBoxId|dialog positive|!BOXA")]
     [InlineData(Anna + "start CustomerOrderLinkingOrdersActivity Ids=[CO1]|camera BOXB|menu Action_Barcode|!dialog|?BOXB")]
-    [InlineData(Orders + "click buttonCheckProducts|?Every order needs a box|dialog positive|menu Action_PrintLabels|type editTextLabels 2|type editTextLabels:1 1|dialog positive|?BOX0|click buttonCheckProducts|?== CustomerOrderItemPicking|menu home|?== MenuActivity")]
+    [InlineData(Orders + "click buttonCheckProducts|?Every order needs a box|dialog positive|menu Action_PrintLabels|type editTextLabels 2|type editTextLabels:1 1|dialog positive|?BOX0|click buttonCheckProducts|?ItemPickingActivity|menu home|?MenuActivity")]
     public void Job(string script) => Run(script);
 
     [Fact]

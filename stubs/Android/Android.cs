@@ -43,7 +43,7 @@ namespace Android.Content
 
     public class Context
     {
-        public string GetString(int resId) => ResourceFiles.Text("String", resId);
+        public string GetString(int resId) => ResourceFiles.Text(resId);
         public void StartActivity(Intent intent) => Device.StartActivity(intent);
         public Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) { Device.Receivers[receiver] = filter; return null; }
         public void UnregisterReceiver(BroadcastReceiver receiver) => Device.Receivers.Remove(receiver);

@@ -14,7 +14,7 @@ namespace AndroidStub;
 
 public static class ResourceFiles
 {
-    private static readonly string Dir = Path.Combine(AppContext.BaseDirectory, "Resources");
+    private static readonly string Dir = AppContext.BaseDirectory + "Resources/";
     private static Dictionary<string, string> values;
 
     private static Type Kind(string kind) => AppDomain.CurrentDomain.GetAssemblies()
@@ -26,16 +26,16 @@ public static class ResourceFiles
 
     public static int Id(string name, string kind = "Id") => (int)Kind(kind).GetField(name.Split('/')[^1]).GetValue(null);
 
-    public static string Text(string kind, int id) =>
-        (values ??= XElement.Load(Dir + "/values/strings.xml").Elements().ToDictionary(e => (string)e.Attribute("name"), e => e.Value))[Need(kind, id)];
+    public static string Text(int id) =>
+        (values ??= XElement.Load(Dir + "values/strings.xml").Elements().ToDictionary(e => (string)e.Attribute("name"), e => e.Value))[Need("String", id)];
 
-    public static string Text(string value) => value?.StartsWith("@string/") == true ? Text("String", Id(value, "String")) : value;
+    public static string Text(string value) => value?.StartsWith("@string/") == true ? Text(Id(value, "String")) : value;
 
-    public static XElement Xml(string kind, int id) => XElement.Load($"{Dir}/{kind.ToLower()}/{Need(kind, id)}.xml");
+    public static XElement Xml(string kind, int id) => XElement.Load($"{Dir}{kind.ToLower()}/{Need(kind, id)}.xml");
 
     public static string Attr(XElement e, string name) => (string)e.Attribute(XName.Get(name, "http://schemas.android.com/apk/res/android"));
 
-    public static void Drawable(int id) => File.ReadAllBytes($"{Dir}/drawable/{Need("Drawable", id)}.png");
+    public static void Drawable(int id) => File.ReadAllBytes($"{Dir}drawable/{Need("Drawable", id)}.png");
 
     // A view per element, Android.Widget's or a full class name, with its id and text.
     public static View Inflate(Context context, int layout) => Build(context, Xml("Layout", layout));

@@ -1,7 +1,11 @@
 using System.Collections.Generic;
 using Android.Content;
+using Android.Views;
 using AndroidX.AppCompat.App;
+using AndroidX.Fragment.App;
 using Infrastructure.BS;
+using LSRetail.Omni.Domain.DataModel.Inventory.Menus;
+using Presentation.Activities.LookupDetailScreen;
 using Presentation.Utils;
 
 namespace Presentation.Activities.Base;
@@ -38,4 +42,45 @@ public class InventoryActivity : AppCompatActivity
         UnregisterReceiver(receiver);
         base.OnPause();
     }
+}
+
+public class InventoryContextMenuActivity : InventoryActivity
+{
+    private List<TreeNode> typeNodes = new List<TreeNode>();
+    private string itemId;
+    private string variantCode;
+
+    public void SetTypeItem(List<TreeNode> nodes, string itemId, string variantCode)
+    {
+        (typeNodes, this.itemId, this.variantCode) = (nodes, itemId, variantCode);
+        InvalidateOptionsMenu();
+    }
+
+    public override bool OnCreateOptionsMenu(IMenu menu)
+    {
+        for (int i = 0; i < typeNodes.Count; i++)
+            menu.Add(0, i + 1, i, typeNodes[i].Caption);
+
+        return base.OnCreateOptionsMenu(menu);
+    }
+
+    public override bool OnOptionsItemSelected(IMenuItem item)
+    {
+        if (item.ItemId < 1 || item.ItemId > typeNodes.Count)
+            return base.OnOptionsItemSelected(item);
+
+        var intent = new Intent();
+        intent.SetClass(this, typeof(LookupDetailActivity));
+        intent.PutExtra("LookupType", (int)LookupDetailFragment.LookupType.Item);
+        intent.PutExtra("EntityId", itemId);
+        intent.PutExtra("VariantId", variantCode);
+        intent.PutExtra("CardView", typeNodes[item.ItemId - 1].CardView);
+        intent.PutExtra("Caption", typeNodes[item.ItemId - 1].Caption);
+        StartActivity(intent);
+        return true;
+    }
+}
+
+public class InventoryFragment : Fragment
+{
 }

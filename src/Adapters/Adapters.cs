@@ -4,10 +4,30 @@ using System.Linq;
 using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
+using LSRetail.Omni.Domain.DataModel.Inventory.Lookups;
 using MelriVik.Omni.Domain.DataModel.Inventory.CustomerOrders;
 using Presentation.Utils.Utils;
 
 namespace Presentation.Adapters;
+
+public class LookupDetailAdapter : RecyclerView.Adapter
+{
+    private List<LookupLine> lines = new List<LookupLine>();
+
+    public void SetItems(List<LookupLine> items)
+    {
+        lines = items;
+        NotifyDataSetChanged();
+    }
+
+    public override int ItemCount => lines.Count;
+
+    public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType) =>
+        new ViewHolder(ViewUtils.Inflate(LayoutInflater.From(parent.Context), Resource.Layout.lookup_line, parent));
+
+    public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position) =>
+        ((TextView)holder.ItemView).Text = $"{lines[position].Caption}: {lines[position].Value}";
+}
 
 // Each order's row (id, lines, labels to print, minus, plus), then a row per box of that order.
 public class CustomerOrderLinkingOrdersAdapter(Action<CustomerPickingBox> boxClicked, Action<CustomerOrderPickHeader, CustomerOrderLinkingOrdersAdapter.LabelsCount> labelsClicked)

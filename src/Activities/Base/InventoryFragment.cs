@@ -1,7 +1,0 @@
-using AndroidX.Fragment.App;
-
-namespace Presentation.Activities.Base;
-
-public class InventoryFragment : Fragment
-{
-}
