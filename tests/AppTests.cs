@@ -44,7 +44,7 @@ public class AppTests
     [InlineData(Card + "broadcast Com.Lsretail.Omni.Pos.FinishActivity|?MenuActivity|start LookupDetailActivity LookupType=1 EntityId=1000|menu 1|menu home|?MenuActivity|back|?LoginActivity")]
     [InlineData(Orders + "?CO2|?menu [Action_Barcode]|click buttonMinus 0|click buttonPlus 1|?LabelsToPrint 0\n|?LabelsToPrint 1\n")]
     [InlineData("type editTextUserName ben|type editTextPassword abcd|click buttonLogin|start CustomerOrderLinkingOrdersActivity Ids=[CO3]|?CO3|!Action_Barcode|click buttonCheckProducts|?ItemPickingActivity")]
-    [InlineData(Orders + "camera BOXA|menu Action_Barcode|dialog item 1|?BOXA\n    ColoredButton|click textViewBoxId|dialog negative|?BOXA|click textViewBoxId|dialog positive|!BOXA")]
+    [InlineData(Orders + "camera BOXA|menu Action_Barcode|dialog item 1|?BOXA\n  ColoredButton|click textViewBoxId|dialog negative|?BOXA|click textViewBoxId|dialog positive|!BOXA")]
     [InlineData(Anna + "start CustomerOrderLinkingOrdersActivity Ids=[CO1]|camera BOXB|menu Action_Barcode|!dialog|?BOXB")]
     [InlineData(Orders + "click buttonCheckProducts|?Every order needs a box|dialog positive|menu Action_PrintLabels|type editTextLabels 2|type editTextLabels:1 1|dialog positive|?BOX0|click buttonCheckProducts|?ItemPickingActivity|menu home|?MenuActivity")]
     public void Job(string script) => Run(script);

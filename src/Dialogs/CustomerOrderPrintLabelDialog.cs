@@ -29,7 +29,6 @@ public class CustomerOrderPrintLabelDialog(List<COPickingLabel> labels, Action<L
         var dialog = new AlertDialog.Builder(context);
         dialog.SetTitle(context.GetString(Resource.String.Action_PrintLabels));
         dialog.SetView(view);
-        dialog.SetNegativeButton(Resource.String.str_cancel, (sender, args) => { });
         dialog.SetPositiveButton(Resource.String.Btn_Print, (sender, args) =>
         {
             for (int i = 0; i < labels.Count; i++)

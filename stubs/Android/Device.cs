@@ -112,16 +112,13 @@ public static class Device
         Fragments(a).Where(f => f.HasOptionsMenu).ToList().ForEach(f => f.OnCreateOptionsMenu(a.Menu, a.MenuInflater));
     }
 
-    // The top activity's fragment transaction.
+    // The top activity's fragment transaction; each activity here adds one fragment.
     internal static void Replace(int containerId, Fragment fragment)
     {
         var activity = (FragmentActivity)Top;
-        if (activity.Resumed) Fragments(activity).ForEach(f => f.OnPause());
-        activity.SupportFragmentManager.Clear();
         activity.SupportFragmentManager.Add(fragment);
         fragment.Activity = activity;
         var container = (ViewGroup)activity.Root.FindViewById(containerId);
-        container.RemoveAllViews();
         if (fragment.OnCreateView(activity.LayoutInflater, container, null) is View view) container.AddView(view);
         if (activity.Resumed) fragment.OnResume();
         if (activity.Menu != null) BuildMenu(activity);
@@ -198,28 +195,18 @@ public static class Device
         }
     }
 
+    // Title, each view with an id or a text (rows included), visible menu items, the dialog and the last toast.
     public static string Screen()
     {
         if (Top == null) return "(no activity)\n";
-        var lines = new List<string> { $"== {Top.GetType().Name}: {Top.Title}" };
-        Print(Top.Root, lines, 0);
-        lines.AddRange(Top.Menu.Where(i => i.Visible).Select(i => $"menu [{ResourceFiles.Name("Id", i.ItemId) ?? i.ItemId + ""}] {i.Title}"));
+        IEnumerable<string> Views(View root) => root.All().Where(v => v.Id > 0 || v is TextView)
+            .Select(v => $"  {v.GetType().Name} #{ResourceFiles.Name("Id", v.Id)} {(v as TextView)?.Text}");
+        var lines = Views(Top.Root).Prepend($"== {Top.GetType().Name}: {Top.Title}")
+            .Concat(Top.Menu.Where(i => i.Visible).Select(i => $"menu [{ResourceFiles.Name("Id", i.ItemId) ?? i.ItemId + ""}] {i.Title}"));
         if (Dialog != null)
-        {
-            lines.Add($"dialog: {Dialog.TitleText} {Dialog.MessageText}");
-            lines.AddRange(Dialog.Items?.Select((item, i) => $"  item {i}: {item}") ?? []);
-            if (Dialog.View != null) Print(Dialog.View, lines, 1);
-            lines.AddRange(Dialog.Buttons.Where(b => b.Key != "item").Select(b => $"  {b.Key}: {b.Value.Text}"));
-        }
-        if (Toast != null) lines.Add("toast: " + Toast);
-        return string.Join("\n", lines) + "\n";
-    }
-
-    private static void Print(View view, List<string> lines, int depth)
-    {
-        var name = ResourceFiles.Name("Id", view.Id);
-        if (name != null || view is TextView) lines.Add($"{new string(' ', depth * 2)}{view.GetType().Name} #{name} {(view as TextView)?.Text}");
-        view.Children.ForEach(c => Print(c, lines, depth + 1));
+            lines = lines.Append($"dialog: {Dialog.TitleText} {Dialog.MessageText}").Concat(Dialog.Items?.Select((item, i) => $"  item {i}: {item}") ?? [])
+                .Concat(Dialog.View == null ? [] : Views(Dialog.View)).Concat(Dialog.Buttons.Where(b => b.Key != "item").Select(b => $"  {b.Key}: {b.Value.Text}"));
+        return string.Join("\n", Toast == null ? lines : lines.Append("toast: " + Toast)) + "\n";
     }
 }
 
