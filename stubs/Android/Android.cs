@@ -32,8 +32,8 @@ namespace Android.Content
     public class Intent(string action = null)
     {
         public string Action => action;
-        public Type Component { get; private set; }
-        public ActivityFlags Flags { get; private set; }
+        internal Type Component;
+        internal ActivityFlags Flags;
         public OS.Bundle Extras { get; private set; }
         public Intent SetClass(Context context, Type type) { Component = type; return this; }
         public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }

@@ -45,23 +45,19 @@ public class AlertDialog
     internal readonly Dictionary<string, (string Text, EventHandler<DialogClickEventArgs> Clicked)> Buttons = new();
     public event EventHandler DismissEvent;
     public void Show() => Device.Dialog = this;
-
-    public void Dismiss()
-    {
-        Device.Dialog = null;
-        DismissEvent?.Invoke(this, EventArgs.Empty);
-    }
+    public void Dismiss() { Device.Dialog = null; DismissEvent?.Invoke(this, EventArgs.Empty); }
 
     public class Builder(Context context)
     {
         private readonly AlertDialog dialog = new();
-        public Builder SetTitle(string title) { dialog.TitleText = title; return this; }
-        public Builder SetMessage(int messageId) { dialog.MessageText = context.GetString(messageId); return this; }
-        public Builder SetView(View view) { dialog.View = view; return this; }
-        public Builder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler) { dialog.Items = items; dialog.Buttons["item"] = (null, handler); return this; }
-        public Builder SetPositiveButton(int textId, EventHandler<DialogClickEventArgs> handler) { dialog.Buttons["positive"] = (context.GetString(textId), handler); return this; }
-        public Builder SetNegativeButton(int textId, EventHandler<DialogClickEventArgs> handler) { dialog.Buttons["negative"] = (context.GetString(textId), handler); return this; }
+        private Builder Set(Action<AlertDialog> set) { set(dialog); return this; }
+        public Builder SetTitle(string title) => Set(d => d.TitleText = title);
+        public Builder SetMessage(int messageId) => Set(d => d.MessageText = context.GetString(messageId));
+        public Builder SetView(View view) => Set(d => d.View = view);
+        public Builder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler) => Set(d => (d.Items, d.Buttons["item"]) = (items, (null, handler)));
+        public Builder SetPositiveButton(int textId, EventHandler<DialogClickEventArgs> handler) => Set(d => d.Buttons["positive"] = (context.GetString(textId), handler));
+        public Builder SetNegativeButton(int textId, EventHandler<DialogClickEventArgs> handler) => Set(d => d.Buttons["negative"] = (context.GetString(textId), handler));
         public AlertDialog Create() => dialog;
-        public AlertDialog Show() { dialog.Show(); return dialog; }
+        public AlertDialog Show() => Set(d => d.Show()).dialog;
     }
 }

@@ -19,35 +19,26 @@ public static class ResourceFiles
 
     private static Type Kind(string kind) => AppDomain.CurrentDomain.GetAssemblies()
         .Select(a => a.GetType(a.GetCustomAttribute<ResourceDesignerAttribute>()?.FullName + "+" + kind)).First(t => t != null);
-
     public static string Name(string kind, int id) => Kind(kind).GetFields().FirstOrDefault(f => (int)f.GetValue(null) == id)?.Name;
-
     private static string Need(string kind, int id) => Name(kind, id) ?? throw new KeyNotFoundException($"{kind} {id}");
-
     public static int Id(string name, string kind = "Id") => (int)Kind(kind).GetField(name.Split('/')[^1]).GetValue(null);
-
     public static string Text(int id) =>
         (values ??= XElement.Load(Dir + "values/strings.xml").Elements().ToDictionary(e => (string)e.Attribute("name"), e => e.Value))[Need("String", id)];
-
     public static string Text(string value) => value?.StartsWith("@string/") == true ? Text(Id(value, "String")) : value;
-
     public static XElement Xml(string kind, int id) => XElement.Load($"{Dir}{kind.ToLower()}/{Need(kind, id)}.xml");
-
     public static string Attr(XElement e, string name) => (string)e.Attribute(XName.Get(name, "http://schemas.android.com/apk/res/android"));
-
     public static void Drawable(int id) => File.ReadAllBytes($"{Dir}drawable/{Need("Drawable", id)}.png");
 
     // A view per element, Android.Widget's or a full class name, with its id and text.
-    public static View Inflate(Context context, int layout) => Build(context, Xml("Layout", layout));
-
-    private static View Build(Context context, XElement e)
+    public static View Inflate(Context context, XElement e = null, int layout = 0)
     {
+        e ??= Xml("Layout", layout);
         var name = e.Name.LocalName.Contains('.') ? e.Name.LocalName : "Android.Widget." + e.Name.LocalName;
         var view = (View)Activator.CreateInstance(AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name, false, true)).First(t => t != null));
         view.Context = context;
         if (Attr(e, "id") != null) view.Id = Id(Attr(e, "id"));
         if (view is TextView text) text.Text = Text(Attr(e, "text"));
-        view.Children.AddRange(e.Elements().Select(c => Build(context, c)));
+        view.Children.AddRange(e.Elements().Select(c => Inflate(context, c)));
         return view;
     }
 }

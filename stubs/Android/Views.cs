@@ -26,31 +26,22 @@ namespace Android.Views
         public void RemoveAllViews() => Children.Clear();
     }
 
-    public class LayoutInflater
+    public class LayoutInflater(Context context)
     {
-        private Context context;
-        public static LayoutInflater From(Context context) => new() { context = context };
+        public static LayoutInflater From(Context context) => new(context);
 
         public View Inflate(int resource, ViewGroup root, bool attachToRoot)
         {
-            var view = ResourceFiles.Inflate(context, resource);
+            var view = ResourceFiles.Inflate(context, layout: resource);
             if (root == null || !attachToRoot) return view;
             root.AddView(view);
             return root;
         }
     }
 
-    public interface IMenuItem
-    {
-        int ItemId { get; }
-        IMenuItem SetVisible(bool visible);
-    }
+    public interface IMenuItem { int ItemId { get; } IMenuItem SetVisible(bool visible); }
 
-    public interface IMenu
-    {
-        IMenuItem Add(int groupId, int itemId, int order, string title);
-        IMenuItem FindItem(int id);
-    }
+    public interface IMenu { IMenuItem Add(int groupId, int itemId, int order, string title); IMenuItem FindItem(int id); }
 
     internal record MenuItem(int ItemId, string Title) : IMenuItem
     {
@@ -66,11 +57,8 @@ namespace Android.Views
 
     public class MenuInflater
     {
-        public void Inflate(int menuRes, IMenu menu)
-        {
-            foreach (var e in ResourceFiles.Xml("Menu", menuRes).Elements())
-                menu.Add(0, ResourceFiles.Id(ResourceFiles.Attr(e, "id")), 0, ResourceFiles.Text(ResourceFiles.Attr(e, "title")));
-        }
+        public void Inflate(int menuRes, IMenu menu) => ResourceFiles.Xml("Menu", menuRes).Elements().ToList()
+            .ForEach(e => menu.Add(0, ResourceFiles.Id(ResourceFiles.Attr(e, "id")), 0, ResourceFiles.Text(ResourceFiles.Attr(e, "title"))));
     }
 }
 

@@ -69,14 +69,9 @@ public class InventoryContextMenuActivity : InventoryActivity
         if (item.ItemId < 1 || item.ItemId > typeNodes.Count)
             return base.OnOptionsItemSelected(item);
 
-        var intent = new Intent();
-        intent.SetClass(this, typeof(LookupDetailActivity));
-        intent.PutExtra("LookupType", (int)LookupDetailFragment.LookupType.Item);
-        intent.PutExtra("EntityId", itemId);
-        intent.PutExtra("VariantId", variantCode);
-        intent.PutExtra("CardView", typeNodes[item.ItemId - 1].CardView);
-        intent.PutExtra("Caption", typeNodes[item.ItemId - 1].Caption);
-        StartActivity(intent);
+        var node = typeNodes[item.ItemId - 1];
+        StartActivity(new Intent().SetClass(this, typeof(LookupDetailActivity)).PutExtra("LookupType", (int)LookupDetailFragment.LookupType.Item)
+            .PutExtra("EntityId", itemId).PutExtra("VariantId", variantCode).PutExtra("CardView", node.CardView).PutExtra("Caption", node.Caption));
         return true;
     }
 }

@@ -41,13 +41,7 @@ public class CustomerOrderLinkingOrdersActivity : InventoryActivity
             return base.OnOptionsItemSelected(item);
 
         var fragment = SupportFragmentManager.FindFragmentByTag(CustomerOrderLinkingOrdersFragmentTag) as CustomerOrderLinkingOrdersFragment;
-        fragment?.GoBack(() =>
-        {
-            var intent = new Intent();
-            intent.SetClass(this, typeof(MenuActivity));
-            intent.AddFlags(ActivityFlags.ClearTop | ActivityFlags.SingleTop);
-            StartActivity(intent);
-        });
+        fragment?.GoBack(() => StartActivity(new Intent().SetClass(this, typeof(MenuActivity)).AddFlags(ActivityFlags.ClearTop | ActivityFlags.SingleTop)));
         return true;
     }
 }

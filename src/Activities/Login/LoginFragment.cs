@@ -46,10 +46,7 @@ public class LoginFragment : InventoryFragment, View.IOnClickListener
             var login = await BackOfficeClient.PostAsync<LoginResponse>("login", new { UserName = userName.Text, Password = password.Text });
             AppData.Terminal = login.Terminal;
             AppData.MenuTree = login.MenuTree;
-
-            var intent = new Intent();
-            intent.SetClass(Activity, typeof(MenuActivity));
-            StartActivity(intent);
+            StartActivity(new Intent().SetClass(Activity, typeof(MenuActivity)));
         }
         catch (Exception ex)
         {
