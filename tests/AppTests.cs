@@ -49,20 +49,14 @@ public class AppTests
     public void Job(string script) => Run(script);
 
     [Fact]
-    public void ReplicationFullReplacesAndUpdateKeeps()
+    public void LocalStoreUpdatesKeepFullReplacesAndScansNeedIt()
     {
         Assert.Contains("Item: 2 records", Run(Items));
         ItemRepository.Database.Insert(new Item { Id = "LOCAL" });
         Assert.Contains("Item: 0 records", Run("start LoginActivity UpdateReplication=true SingleTop"));
         Assert.NotNull(new ItemRepository().GetItem("LOCAL"));
-        Run(Items);
-        Assert.Null(new ItemRepository().GetItem("LOCAL"));
-    }
-
-    [Fact]
-    public void CardClosesWhenTheScannedItemIsNotStoredLocally()
-    {
         Run(Card);
+        Assert.Null(new ItemRepository().GetItem("LOCAL"));
         ItemRepository.Database.DeleteAll<Item>();
         Assert.StartsWith("== MenuActivity", Run("scan 5701234000012"));
     }

@@ -1,6 +1,3 @@
-using System;
-using System.Collections.Generic;
-using System.Linq;
 using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
@@ -64,7 +61,7 @@ public class CustomerOrderLinkingOrdersAdapter(Action<CustomerPickingBox> boxCli
         var view = holder.ItemView;
         if (rows[position] is CustomerPickingBox box)
         {
-            view.FindViewById<TextView>(Resource.Id.textViewBoxId).Text = box.Id;
+            ((TextView)view).Text = box.Id;
             view.Click += (sender, args) => boxClicked(box);
             return;
         }

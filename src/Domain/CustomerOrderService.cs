@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using System.Threading.Tasks;
 using MelriVik.Omni.Domain.DataModel.Inventory.CustomerOrders;
 using MelriVik.Omni.Infrastructure.Data.Omniservice.Inventory.CustomerOrder;
 using MelriVik.Omni.Inventory.Infrastructure.Data.Sqlite.Items;

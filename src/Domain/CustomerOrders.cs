@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 
 namespace MelriVik.Omni.Domain.DataModel.Inventory.CustomerOrders;
 

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using LSRetail.Omni.Domain.DataModel.Inventory.Menus;
 
 namespace LSRetail.Omni.Domain.DataModel.Inventory.Barcode

@@ -1,4 +1,3 @@
-using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
 

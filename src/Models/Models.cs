@@ -1,6 +1,4 @@
-using System.Collections.Generic;
 using System.Text.RegularExpressions;
-using System.Threading.Tasks;
 using Android.Content;
 using LSRetail.Omni.Domain.DataModel.Inventory.Lookups;
 using MelriVik.Omni.Domain.DataModel.Inventory.CustomerOrders;

@@ -1,4 +1,3 @@
-using System;
 using Presentation.Activities.Base;
 using Presentation.Models;
 using Presentation.Utils;

@@ -1,5 +1,3 @@
-using System;
-using System.Threading.Tasks;
 using Android.Content;
 using Android.OS;
 using Android.Views;

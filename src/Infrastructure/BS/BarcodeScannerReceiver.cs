@@ -1,5 +1,3 @@
-using System;
-using System.Collections.Generic;
 using Android.Content;
 using LSRetail.Omni.Domain.DataModel.Inventory.Barcode;
 using Presentation.Utils;

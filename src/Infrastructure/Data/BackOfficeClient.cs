@@ -1,9 +1,6 @@
-using System;
-using System.Net.Http;
 using System.Net.Http.Json;
 using System.Text.Json;
 using System.Text.Json.Serialization;
-using System.Threading.Tasks;
 using Presentation.Utils;
 
 namespace MelriVik.Omni.Infrastructure.Data.Omniservice;

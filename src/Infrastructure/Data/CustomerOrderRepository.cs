@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using System.Threading.Tasks;
 using MelriVik.Omni.Domain.DataModel.Inventory.CustomerOrders;
 
 namespace MelriVik.Omni.Infrastructure.Data.Omniservice.Inventory.CustomerOrder;

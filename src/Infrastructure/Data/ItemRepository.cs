@@ -1,6 +1,3 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
 using SQLite;
 
 namespace MelriVik.Omni.Inventory.Infrastructure.Data.Sqlite.Items;

@@ -1,6 +1,3 @@
-using System.Collections.Generic;
-using System.Linq;
-using System.Threading.Tasks;
 using MelriVik.Omni.Infrastructure.Data.Omniservice;
 using MelriVik.Omni.Inventory.Infrastructure.Data.Sqlite.Items;
 
