@@ -11,15 +11,14 @@ public static class BackOffice
         var builder = WebApplication.CreateBuilder(args);
         builder.Logging.SetMinimumLevel(LogLevel.Warning);
         var app = builder.Build();
-        var data = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json")));
+        var data = JsonNode.Parse(File.ReadAllText(AppContext.BaseDirectory + "data.json"));
         int box = 0;
         IEnumerable<JsonNode> All(string name) => data[name].AsArray();
         string S(JsonNode node, string key) => (string)node[key];
         List<JsonNode> Newer(JsonObject r, string name) => All(name).Where(x => (int)x["version"] > (int)r["version"]).ToList();
-        IResult Refuse(int status, string reason) => Results.Text(reason, statusCode: status);
 
         app.MapPost("/login", (JsonObject r) => All("users").FirstOrDefault(u => S(u, "userName") == S(r, "userName") && S(u, "password") == S(r, "password"))
-            is JsonNode user ? Results.Json(new { terminal = user["terminal"], menuTree = data["menuTree"] }) : Refuse(401, "Wrong user name or password"));
+            is JsonNode user ? Results.Json(new { terminal = user["terminal"], menuTree = data["menuTree"] }) : Results.Text("Wrong user name or password", statusCode: 401));
 
         app.MapPost("/replicate", (JsonObject r) => S(r, "type") == "Item" ? Results.Json(new { items = Newer(r, "items") })
             : Results.Json(new { customers = Newer(r, "customers"), vendors = Newer(r, "vendors") }));
@@ -32,7 +31,7 @@ public static class BackOffice
             var record = barcode?.Parent.Parent ?? All(type.ToLower() + "s").FirstOrDefault(x => id != "" && S(x, "id") == id);
             var fields = data["cardViews"][S(r, "cardView") ?? ""]?.AsArray().Select(f => (string)f)
                 ?? record?.AsObject().Where(p => p.Value is JsonValue && p.Key != "version").Select(p => p.Key);
-            return record == null ? Refuse(404, $"{type} {id}{S(r, "barcode")} not found")
+            return record == null ? Results.Text($"{type} {id}{S(r, "barcode")} not found", statusCode: 404)
                 : Results.Json(new { id, variantCode = barcode?["variantCode"], lines = fields.Select(f => new { caption = f, value = record[f]?.ToString() }) });
         });
 
