@@ -10,8 +10,9 @@ using Xunit;
 public class AppTests
 {
     const string Anna = "type editTextUserName anna|type editTextPassword 1234|click buttonLogin|";
-    const string Items = "start LoginActivity FullReplication=true SingleTop|";
-    const string Card = Items + Anna + "start LookupDetailActivity LookupType=1 EntityId=1000 CardView=ITEM Caption=Chair|";
+    const string Login = "start LoginActivity SingleTop ", Lookup = "start LookupDetailActivity LookupType=";
+    const string Items = Login + "FullReplication=true|";
+    const string Card = Items + Anna + Lookup + "1 EntityId=1000 CardView=ITEM Caption=Chair|";
     const string Orders = Anna + "start CustomerOrderLinkingOrdersActivity Ids=[CO1,CO2]|";
 
     static AppTests()
@@ -34,13 +35,13 @@ public class AppTests
 
     [Theory]
     [InlineData("click buttonLogin|?Enter a user name|type editTextUserName anna|click buttonLogin|?LoginActivity|?Wrong user name|" + Anna + "?MenuActivity")]
-    [InlineData("start LoginActivity UpdateReplication=true CustomerVendorFullReplication=true SingleTop|?Item: ")]
-    [InlineData("start LoginActivity CustomerVendorFullReplication=true SingleTop|?CustomerVendor: 2 records replicated")]
+    [InlineData(Login + "UpdateReplication=true CustomerVendorFullReplication=true|?Item: ")]
+    [InlineData(Login + "CustomerVendorFullReplication=true|?CustomerVendor: 2 records replicated")]
     [InlineData(Card + "?: Chair|?TextView # price: 49.00|?menu [1] Item card\nmenu [2] Item stock\nmenu [miScan]|menu 2|?: Item stock|?inventory: 12")]
-    [InlineData(Anna + "start LookupDetailActivity LookupType=3 EntityId=C1|?Nordic Homes|!menu|start LookupDetailActivity LookupType=2 EntityId=V1 Caption=V|?Wood Supply|start LookupDetailActivity LookupType=2 EntityId=V9|?: V\n|?toast: Vendor V9 not found")]
+    [InlineData(Anna + Lookup + "3 EntityId=C1|?Nordic Homes|!menu|" + Lookup + "2 EntityId=V1 Caption=V|?Wood Supply|" + Lookup + "2 EntityId=V9|?: V\n|?toast: Vendor V9 not found")]
     [InlineData(Card + "menu miScan|camera 5701234000029 QR_CODE|menu miScan|?: Chair|camera \t5701234000029\r|menu miScan|?: 5701234000029\n|?Table")]
     [InlineData(Card + "scan 5701234000029 Barcode2|?: Chair|scan 5701234000029|?: 5701234000029|menu 1|back|?Table|start LoginActivity|scan 5701234000012|back|?Table")]
-    [InlineData(Card + "broadcast Com.Lsretail.Omni.Pos.FinishActivity|?MenuActivity|start LookupDetailActivity LookupType=1 EntityId=1000|menu 1|menu home|?MenuActivity|back|?LoginActivity")]
+    [InlineData(Card + "broadcast Com.Lsretail.Omni.Pos.FinishActivity|?MenuActivity|" + Lookup + "1 EntityId=1000|menu 1|menu home|?MenuActivity|back|?LoginActivity")]
     [InlineData(Orders + "?CO2|?menu [Action_Barcode]|click buttonMinus 0|click buttonPlus 1|?LabelsToPrint 0\n|?LabelsToPrint 1\n")]
     [InlineData("type editTextUserName ben|type editTextPassword abcd|click buttonLogin|start CustomerOrderLinkingOrdersActivity Ids=[CO3]|?CO3|!Action_Barcode|click buttonCheckProducts|?ItemPickingActivity")]
     [InlineData(Orders + "camera BOXA|menu Action_Barcode|dialog item 1|?BOXA\n  ColoredButton|click textViewBoxId|dialog negative|?BOXA|click textViewBoxId|dialog positive|!BOXA")]
@@ -53,7 +54,7 @@ public class AppTests
     {
         Assert.Contains("Item: 2 records", Run(Items));
         ItemRepository.Database.Insert(new Item { Id = "LOCAL" });
-        Assert.Contains("Item: 0 records", Run("start LoginActivity UpdateReplication=true SingleTop"));
+        Assert.Contains("Item: 0 records", Run(Login + "UpdateReplication=true"));
         Assert.NotNull(new ItemRepository().GetItem("LOCAL"));
         Run(Card);
         Assert.Null(new ItemRepository().GetItem("LOCAL"));

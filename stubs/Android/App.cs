@@ -24,8 +24,6 @@ public class Activity : Context
     public Intent Intent { get; set; }
     public string Title { get; set; }
     public Application Application => Application.Context;
-    public MenuInflater MenuInflater => new();
-    public LayoutInflater LayoutInflater => LayoutInflater.From(this);
     public Activity() => Title = GetType().GetCustomAttribute<ActivityAttribute>()?.Label ?? GetType().Name;
     protected internal virtual void OnCreate(OS.Bundle savedInstanceState) { }
     protected internal virtual void OnResume() { }

@@ -100,7 +100,7 @@ public static class Device
     internal static void BuildMenu(Activity a)
     {
         a.OnCreateOptionsMenu(a.Menu = new Menu());
-        Fragments(a).Where(f => f.HasOptionsMenu).ToList().ForEach(f => f.OnCreateOptionsMenu(a.Menu, a.MenuInflater));
+        Fragments(a).Where(f => f.HasOptionsMenu).ToList().ForEach(f => f.OnCreateOptionsMenu(a.Menu, new MenuInflater()));
     }
 
     // The top activity's fragment transaction; each activity here adds one fragment.
@@ -110,7 +110,7 @@ public static class Device
         activity.SupportFragmentManager.Add(fragment);
         fragment.Activity = activity;
         var container = (ViewGroup)activity.Root.FindViewById(containerId);
-        if (fragment.OnCreateView(activity.LayoutInflater, container, null) is View view) container.AddView(view);
+        if (fragment.OnCreateView(LayoutInflater.From(activity), container, null) is View view) container.AddView(view);
         if (activity.Resumed) fragment.OnResume();
         if (activity.Menu != null) BuildMenu(activity);
     }
@@ -220,7 +220,8 @@ internal sealed class Looper : SynchronizationContext
         SetSynchronizationContext(this);
         try
         {
-            for (var next = action; next != null; next = queue.Count > 0 || pending > 0 && Device.Dialog == null ? Take() : null) next();
+            for (var next = action; next != null; next = queue.Count > 0 || pending > 0 && Device.Dialog == null ? Take() : null)
+                next();
         }
         finally
         {
