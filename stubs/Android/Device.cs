@@ -103,7 +103,7 @@ public static class Device
         Fragments(a).Where(f => f.HasOptionsMenu).ToList().ForEach(f => f.OnCreateOptionsMenu(a.Menu, new MenuInflater()));
     }
 
-    // The top activity's fragment transaction; each activity here adds one fragment.
+    // The top activity adds its one fragment.
     internal static void Replace(int containerId, Fragment fragment)
     {
         var activity = (FragmentActivity)Top;
@@ -117,10 +117,8 @@ public static class Device
 
     public static void Run(Action action) => Looper.Run(action);
 
-    // The action the hardware scanner's broadcasts carry, as set on the device.
     public static string ScanAction { get; set; }
 
-    // Starts the app's MainLauncher activity afresh.
     public static string Launch(Assembly app)
     {
         Run(() =>
@@ -134,7 +132,7 @@ public static class Device
 
     private static Type[] activities;
 
-    // What a user does, one command a line; answers the screen.
+    // One command a line, as the README lists them; answers the screen.
     public static string Do(string line)
     {
         try
@@ -186,7 +184,6 @@ public static class Device
         }
     }
 
-    // Title, each view with an id or a text (rows included), visible menu items, the dialog and the last toast.
     public static string Screen()
     {
         if (Top == null) return "(no activity)\n";

@@ -15,13 +15,17 @@ public static class BackOffice
         int box = 0;
         IEnumerable<JsonNode> All(string name) => data[name].AsArray();
         string S(JsonNode node, string key) => (string)node[key];
-        List<JsonNode> Newer(JsonObject r, string name) => All(name).Where(x => (int)x["version"] > (int)r["version"]).ToList();
+        List<JsonNode> Newer(JsonObject r, string name, bool wanted) => All(name).Where(x => wanted && (int)x["version"] > (int)r["version"]).ToList();
 
         app.MapPost("/login", (JsonObject r) => All("users").FirstOrDefault(u => S(u, "userName") == S(r, "userName") && S(u, "password") == S(r, "password"))
             is JsonNode user ? Results.Json(new { terminal = user["terminal"], menuTree = data["menuTree"] }) : Results.Text("Wrong user name or password", statusCode: 401));
 
-        app.MapPost("/replicate", (JsonObject r) => S(r, "type") == "Item" ? Results.Json(new { items = Newer(r, "items") })
-            : Results.Json(new { customers = Newer(r, "customers"), vendors = Newer(r, "vendors") }));
+        app.MapPost("/replicate", (JsonObject r) => new
+        {
+            items = Newer(r, "items", S(r, "type") == "Item"),
+            customers = Newer(r, "customers", S(r, "type") != "Item"),
+            vendors = Newer(r, "vendors", S(r, "type") != "Item")
+        });
 
         // By barcode the card carries the barcode's variant and leaves the id empty.
         app.MapPost("/lookup", (JsonObject r) =>

@@ -4,7 +4,7 @@ using Presentation.Utils;
 
 namespace Infrastructure.BS;
 
-// Hardware scans (extras Code and BarcodeType) go to the scanner's subscribers, every other broadcast to the observers.
+// Scans (extras Code and BarcodeType) go to the scanner's subscribers, other broadcasts to the observers.
 public class BarcodeScannerReceiver(List<IBroadcastObserver> observers) : BroadcastReceiver
 {
     public const string ScanAction = "presentation.inventory.SCAN";

@@ -28,10 +28,5 @@ public static class Replicator
         return records.Items.Count + records.Customers.Count + records.Vendors.Count;
     }
 
-    private class Records
-    {
-        public List<Item> Items { get; set; } = [];
-        public List<Customer> Customers { get; set; } = [];
-        public List<Vendor> Vendors { get; set; } = [];
-    }
+    private record Records(List<Item> Items, List<Customer> Customers, List<Vendor> Vendors);
 }
