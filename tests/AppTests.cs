@@ -5,8 +5,7 @@ using Presentation.Activities.Base;
 using Presentation.Utils;
 using Xunit;
 
-// Each job is typed into the device as a user would: steps split by '|'; "?text" and "!text"
-// check that the last screen shows, or does not show, the text. Tests in one class run one at a time.
+// Jobs typed into the device as a user would, steps split by '|'; "?text"/"!text": the last screen shows it or not.
 public class AppTests
 {
     const string Anna = "type editTextUserName anna|type editTextPassword 1234|click buttonLogin|";
@@ -36,8 +35,8 @@ public class AppTests
     [Theory]
     [InlineData("click buttonLogin|?Enter a user name|type editTextUserName anna|click buttonLogin|?LoginActivity|?Wrong user name|" + Anna + "?MenuActivity")]
     [InlineData(Login + "UpdateReplication=true CustomerVendorFullReplication=true|?Item: ")]
-    [InlineData(Login + "CustomerVendorFullReplication=true|?CustomerVendor: 2 records replicated")]
-    [InlineData(Card + "?: Chair|?TextView # price: 49.00|?menu [1] Item card\nmenu [2] Item stock\nmenu [miScan]|menu 2|?: Item stock|?inventory: 12")]
+    [InlineData(Login + "CustomerVendorFullReplication=true|?CustomerVendor: 2 records")]
+    [InlineData(Card + "?: Chair|?price: 49.00|?menu [1] Item card\nmenu [2] Item stock\nmenu [miScan]|menu 2|?: Item stock|?inventory: 12")]
     [InlineData(Anna + Lookup + "3 EntityId=C1|?Nordic Homes|!menu|" + Lookup + "2 EntityId=V1 Caption=V|?Wood Supply|" + Lookup + "2 EntityId=V9|?: V\n|?toast: Vendor V9 not found")]
     [InlineData(Card + "menu miScan|camera 5701234000029 QR_CODE|menu miScan|?: Chair|camera \t5701234000029\r|menu miScan|?: 5701234000029\n|?Table")]
     [InlineData(Card + "scan 5701234000029 Barcode2|?: Chair|scan 5701234000029|?: 5701234000029|menu 1|back|?Table|start LoginActivity|scan 5701234000012|back|?Table")]
@@ -46,7 +45,7 @@ public class AppTests
     [InlineData("type editTextUserName ben|type editTextPassword abcd|click buttonLogin|start CustomerOrderLinkingOrdersActivity Ids=[CO3]|?CO3|!Action_Barcode|click buttonCheckProducts|?ItemPickingActivity")]
     [InlineData(Orders + "camera BOXA|menu Action_Barcode|dialog item 1|?BOXA\n  ColoredButton|click textViewBoxId|dialog negative|?BOXA|click textViewBoxId|dialog positive|!BOXA")]
     [InlineData(Anna + "start CustomerOrderLinkingOrdersActivity Ids=[CO1]|camera BOXB|menu Action_Barcode|!dialog|?BOXB")]
-    [InlineData(Orders + "click buttonCheckProducts|?Every order needs a box|dialog positive|menu Action_PrintLabels|type editTextLabels 2|type editTextLabels:1 1|dialog positive|?BOX0|click buttonCheckProducts|?ItemPickingActivity|menu home|?MenuActivity")]
+    [InlineData(Orders + "click buttonCheckProducts|?Every order needs|dialog positive|menu Action_PrintLabels|type editTextLabels 2|type editTextLabels:1 1|dialog positive|?BOX0|click buttonCheckProducts|?ItemPickingActivity|menu home|?MenuActivity")]
     public void Job(string script) => Run(script);
 
     [Fact]

@@ -26,7 +26,7 @@ public class LookupDetailAdapter : RecyclerView.Adapter
         ((TextView)holder.ItemView).Text = $"{lines[position].Caption}: {lines[position].Value}";
 }
 
-// Each order's row (id, lines, labels to print, minus, plus), then a row per box of that order.
+// Each order's row, then a row per box of that order.
 public class CustomerOrderLinkingOrdersAdapter(Action<CustomerPickingBox> boxClicked, Action<CustomerOrderPickHeader, CustomerOrderLinkingOrdersAdapter.LabelsCount> labelsClicked)
     : RecyclerView.Adapter
 {

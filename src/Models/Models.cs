@@ -23,7 +23,6 @@ public class LookupModel(Context context)
 
 public class ItemModel(Context context)
 {
-    // The scanned code without the white space and control characters around it.
     public Task<string> ParseBarcode(string barcode) => Task.FromResult(Regex.Replace(barcode, @"^[\s\p{Cc}]+|[\s\p{Cc}]+$", ""));
 
     public Task<ItemBarcodeResult> ItemGetByBarcode(string barcode, bool showError)

@@ -51,7 +51,7 @@ namespace AndroidX.AppCompat.App
 
 namespace AndroidX.RecyclerView.Widget
 {
-    // Every row is made and bound, so the screen shows them all.
+    // Binds every row, so the screen shows them all.
     public class RecyclerView : ViewGroup
     {
         private Adapter adapter;

@@ -198,8 +198,7 @@ public static class Device
     }
 }
 
-// The main thread's looper, run by the caller: awaits come back to it and async void work is
-// counted; it is idle when nothing is queued and none is pending but what waits on an open dialog.
+// The main looper, run by the caller; idle when nothing is queued and no async void work is pending but on a dialog.
 internal sealed class Looper : SynchronizationContext
 {
     private readonly BlockingCollection<Action> queue = [];

@@ -27,7 +27,7 @@ public static class BackOffice
             vendors = Newer(r, "vendors", S(r, "type") != "Item")
         });
 
-        // By barcode the card carries the barcode's variant and leaves the id empty.
+        // By barcode: the barcode's variant, and no id.
         app.MapPost("/lookup", (JsonObject r) =>
         {
             string type = S(r, "type"), id = S(r, "id") ?? "";
@@ -42,7 +42,6 @@ public static class BackOffice
         app.MapPost("/co/headers", (JsonObject r) => All("orders").Where(o => S(o, "storeNo") == S(r, "storeNo"))
             .Select(o => new { id = S(o, "id"), noOfLines = o["lines"].AsArray().Count }));
 
-        // The order's lines are locked for the asking terminal.
         app.MapPost("/co/lines", (JsonObject r) =>
         {
             var orders = All("orders").Where(o => S(o, "id") == S(r, "orderNo")).ToList();

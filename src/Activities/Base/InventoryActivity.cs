@@ -9,11 +9,8 @@ using Presentation.Utils;
 
 namespace Presentation.Activities.Base;
 
-// While resumed, its receiver takes the finish broadcast and hardware scans.
 public class InventoryActivity : AppCompatActivity
 {
-    public const string FinishAction = "Com.Lsretail.Omni.Pos.FinishActivity";
-
     private readonly List<IBroadcastObserver> observers = new List<IBroadcastObserver>();
     private readonly BarcodeScannerReceiver receiver;
 
@@ -31,7 +28,7 @@ public class InventoryActivity : AppCompatActivity
     protected override void OnResume()
     {
         base.OnResume();
-        var filter = new IntentFilter(FinishAction);
+        var filter = new IntentFilter("Com.Lsretail.Omni.Pos.FinishActivity");
         filter.AddAction(BarcodeScannerReceiver.ScanAction);
         RegisterReceiver(receiver, filter);
     }

@@ -42,8 +42,7 @@ public class LoginFragment : InventoryFragment, View.IOnClickListener
         try
         {
             var login = await BackOfficeClient.PostAsync<LoginResponse>("login", new { UserName = userName.Text, Password = password.Text });
-            AppData.Terminal = login.Terminal;
-            AppData.MenuTree = login.MenuTree;
+            (AppData.Terminal, AppData.MenuTree) = (login.Terminal, login.MenuTree);
             StartActivity(new Intent().SetClass(Activity, typeof(MenuActivity)));
         }
         catch (Exception ex)
