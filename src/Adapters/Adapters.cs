@@ -9,7 +9,7 @@ namespace Presentation.Adapters;
 
 public class LookupDetailAdapter : RecyclerView.Adapter
 {
-    private List<LookupLine> lines = new List<LookupLine>();
+    private List<LookupLine> lines = [];
 
     public void SetItems(List<LookupLine> items)
     {
@@ -30,17 +30,13 @@ public class LookupDetailAdapter : RecyclerView.Adapter
 public class CustomerOrderLinkingOrdersAdapter(Action<CustomerPickingBox> boxClicked, Action<CustomerOrderPickHeader, CustomerOrderLinkingOrdersAdapter.LabelsCount> labelsClicked)
     : RecyclerView.Adapter
 {
-    public enum LabelsCount
-    {
-        Increment,
-        Decrement
-    }
+    public enum LabelsCount { Increment, Decrement }
 
-    private List<object> rows = new List<object>();
+    private List<object> rows = [];
 
     public void SetItems(CustomerPickingOrder order)
     {
-        rows = new List<object>();
+        rows = [];
         foreach (var header in order?.CustomerOrders ?? new List<CustomerOrderPickHeader>())
         {
             rows.Add(header);

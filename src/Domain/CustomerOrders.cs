@@ -1,11 +1,7 @@
 
 namespace MelriVik.Omni.Domain.DataModel.Inventory.CustomerOrders;
 
-public enum LabelSetting
-{
-    NoLabelPrint,
-    PromptLabelPrint
-}
+public enum LabelSetting { NoLabelPrint, PromptLabelPrint }
 
 public class CustomerOrderPickHeader
 {

@@ -2,11 +2,7 @@ using LSRetail.Omni.Domain.DataModel.Inventory.Menus;
 
 namespace LSRetail.Omni.Domain.DataModel.Inventory.Barcode
 {
-    public enum BarcodeType
-    {
-        Barcode1,
-        Barcode2
-    }
+    public enum BarcodeType { Barcode1, Barcode2 }
 }
 
 namespace LSRetail.Omni.Domain.DataModel.Inventory.Lookups
@@ -40,12 +36,7 @@ namespace LSRetail.Omni.Domain.DataModel.Inventory.ContextMenu
 {
     public class ContextMenu
     {
-        public enum ContextMenuType
-        {
-            Item,
-            Customer,
-            Vendor
-        }
+        public enum ContextMenuType { Item, Customer, Vendor }
 
         public static List<TreeNode> GetAvailableNodes(ContextMenuType type, TreeNode tree)
         {

@@ -11,8 +11,8 @@ namespace MelriVik.Omni.GUIExtensions.Android.Dialog
     // An alert whose Show ends when the user closes it.
     public class AsyncDialog(Context context)
     {
-        private readonly AlertDialog.Builder builder = new AlertDialog.Builder(context);
-        private readonly TaskCompletionSource<bool> closed = new TaskCompletionSource<bool>();
+        private readonly AlertDialog.Builder builder = new(context);
+        private readonly TaskCompletionSource<bool> closed = new();
 
         public void SetMessage(int messageId) => builder.SetMessage(messageId);
 

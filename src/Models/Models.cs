@@ -42,7 +42,7 @@ public class ItemBarcodeResult
 
 public class CustomerOrderModel(Context context)
 {
-    private readonly CustomerOrderRepository repository = new CustomerOrderRepository();
+    private readonly CustomerOrderRepository repository = new();
 
     public Task<List<CustomerOrderPickHeader>> CustomerOrderPickHeadersGet(string storeNo) => UiHelper.Request(context, () => repository.GetPickHeaders(storeNo));
 

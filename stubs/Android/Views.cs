@@ -66,11 +66,11 @@ namespace Android.Widget
 {
     public class TextView : Views.View { public string Text { get; set; } }
 
-    public class EditText : TextView { }
+    public class EditText : TextView;
 
-    public class Button : TextView { }
+    public class Button : TextView;
 
-    public class LinearLayout : Views.ViewGroup { }
+    public class LinearLayout : Views.ViewGroup;
 
     public enum ToastLength { Short, Long }
 

@@ -11,7 +11,7 @@ namespace Presentation.Activities.Base;
 
 public class InventoryActivity : AppCompatActivity
 {
-    private readonly List<IBroadcastObserver> observers = new List<IBroadcastObserver>();
+    private readonly List<IBroadcastObserver> observers = [];
     private readonly BarcodeScannerReceiver receiver;
 
     public InventoryActivity()
@@ -42,7 +42,7 @@ public class InventoryActivity : AppCompatActivity
 
 public class InventoryContextMenuActivity : InventoryActivity
 {
-    private List<TreeNode> typeNodes = new List<TreeNode>();
+    private List<TreeNode> typeNodes = [];
     private string itemId;
     private string variantCode;
 
@@ -72,6 +72,4 @@ public class InventoryContextMenuActivity : InventoryActivity
     }
 }
 
-public class InventoryFragment : Fragment
-{
-}
+public class InventoryFragment : Fragment;

@@ -4,6 +4,4 @@ using Presentation.Activities.Base;
 namespace Presentation.Activities.Menu;
 
 [Activity(Label = "Menu")]
-public class MenuActivity : InventoryActivity
-{
-}
+public class MenuActivity : InventoryActivity;

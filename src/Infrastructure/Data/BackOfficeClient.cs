@@ -7,8 +7,8 @@ namespace MelriVik.Omni.Infrastructure.Data.Omniservice;
 
 public static class BackOfficeClient
 {
-    private static readonly HttpClient Http = new HttpClient();
-    private static readonly JsonSerializerOptions Options = new JsonSerializerOptions(JsonSerializerDefaults.Web) { Converters = { new JsonStringEnumConverter() } };
+    private static readonly HttpClient Http = new();
+    private static readonly JsonSerializerOptions Options = new(JsonSerializerDefaults.Web) { Converters = { new JsonStringEnumConverter() } };
 
     public static async Task<T> PostAsync<T>(string method, object request)
     {

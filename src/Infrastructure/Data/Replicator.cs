@@ -3,11 +3,7 @@ using MelriVik.Omni.Inventory.Infrastructure.Data.Sqlite.Items;
 
 namespace LSRetail.Omni.Infrastructure.Data.Replication.Inventory.Main;
 
-public enum ReplicationType
-{
-    Item,
-    CustomerVendor
-}
+public enum ReplicationType { Item, CustomerVendor }
 
 // Full empties the type's tables first; both take the records above the highest version stored.
 public static class Replicator
