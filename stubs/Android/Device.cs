@@ -187,7 +187,7 @@ public static class Device
     public static string Screen()
     {
         if (Top == null) return "(no activity)\n";
-        IEnumerable<string> Views(View root) => root.All().Where(v => v.Id > 0 || v is TextView)
+        IEnumerable<string> Views(View root) => root.All().Skip(1).Where(v => v.Id > 0 || v is TextView)
             .Select(v => $"  {v.GetType().Name} #{ResourceFiles.Name("Id", v.Id)} {(v as TextView)?.Text}");
         var lines = Views(Top.Root).Prepend($"== {Top.GetType().Name}: {Top.Title}")
             .Concat(Top.Menu.Where(i => i.Visible).Select(i => $"menu [{ResourceFiles.Name("Id", i.ItemId) ?? i.ItemId + ""}] {i.Title}"));
