@@ -52,6 +52,7 @@ public class AppTests
     public void LocalStoreUpdatesKeepFullReplacesAndScansNeedIt()
     {
         Assert.Contains("Item: 2 records", Run(Items));
+        Assert.Equal("1001", new ItemRepository().GetItemByBarcode("5701234000029").Id);
         ItemRepository.Database.Insert(new Item { Id = "LOCAL" });
         Assert.Contains("Item: 0 records", Run(Login + "UpdateReplication=true"));
         Assert.NotNull(new ItemRepository().GetItem("LOCAL"));

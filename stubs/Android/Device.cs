@@ -198,7 +198,7 @@ public static class Device
     }
 }
 
-// The main looper, run by the caller; idle when nothing is queued and no async void work is pending but on a dialog.
+// The main looper, run by the caller; idle when nothing is queued and no async void work waits but on a dialog.
 internal sealed class Looper : SynchronizationContext
 {
     private readonly BlockingCollection<Action> queue = [];

@@ -38,9 +38,7 @@ public class Vendor
 
 public class ItemRepository
 {
-    private static SQLiteConnection database;
-
-    public static SQLiteConnection Database => database ??= Open();
+    public static SQLiteConnection Database { get; } = Open();
 
     private static SQLiteConnection Open()
     {
