@@ -57,8 +57,8 @@ namespace Presentation.Activities.CustomerOrderLinkingOrders
             View view = ViewUtils.Inflate(inflater, Resource.Layout.CustomerOrdielLinkingOrders, null);
 
             // The "Ids" and "PickingArea" arguments are read on every view creation. Only a
-            // non-empty id list triggers a load; with an empty list the list shows whatever
-            // AppData already holds.
+            // non-empty id list on the first creation triggers a load; else the list shows
+            // whatever AppData already holds.
             customerOrderIds = Arguments.GetStringArray("Ids").ToList();
             pickingArea = Arguments.GetString("PickingArea");
 
@@ -72,7 +72,7 @@ namespace Presentation.Activities.CustomerOrderLinkingOrders
 
             orders.SetAdapter(adapter);
 
-            if (customerOrderIds.Any())
+            if (customerOrderIds.Any() && savedInstanceState == null)
             {
                 LoadCustomerOrders();
             }

@@ -161,7 +161,7 @@ namespace Presentation.Activities.LookupDetailScreen
             var result = await lookupModel.CustomerLookupGet(customerId, cardView);
             if (result == null)
             {
-                Activity.Finish();
+                Activity?.Finish();
                 return;
             }
 
@@ -181,13 +181,13 @@ namespace Presentation.Activities.LookupDetailScreen
             var item = await lookupModel.ItemLookupGet(itemId, barcode, variantId, cardView, itemLocationCode);
             if (item == null)
             {
-                Activity.Finish();
+                Activity?.Finish();
                 return;
             }
 
             adapter.SetItems(item.Lines);
 
-            if (!AppData.UseDebugSettings(Activity) && changeTitle)
+            if (Activity != null && !AppData.UseDebugSettings(Activity) && changeTitle)
                 Activity.Title = barcode;
 
             // Item context actions need an item id; when the lookup result has none, it is
@@ -205,7 +205,7 @@ namespace Presentation.Activities.LookupDetailScreen
 
                         if (barcodeLookupResult.Item == null)
                         {
-                            Activity.Finish();
+                            Activity?.Finish();
                             return;
                         }
 
@@ -225,7 +225,7 @@ namespace Presentation.Activities.LookupDetailScreen
             var result = await lookupModel.VendorLookupGet(vendorId, cardView);
             if (result == null)
             {
-                Activity.Finish();
+                Activity?.Finish();
                 return;
             }
 
