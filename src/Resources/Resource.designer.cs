@@ -16,7 +16,7 @@ public partial class Resource
     }
     public static class Layout
     {
-        public const int customer_order_box_row = 0, customer_order_row = 1, CustomerOrdielLinkingOrders = 2, item_lookup_view = 3, login = 4, lookup_line = 5, print_label_row = 6,
+        public const int customer_order_box_row = 0, customer_order_row = 1, CustomerOrderLinkingOrders = 2, item_lookup_view = 3, login = 4, lookup_line = 5, print_label_row = 6,
             print_labels = 7;
     }
     public static class Menu

@@ -20,7 +20,7 @@ namespace Presentation.Activities.CustomerOrderItemPicking
         /// The fragment is looked up by this tag in GoBack, so the add and the lookup must use the
         /// same value.
         /// </summary>
-        private const string CustomerOrderItemPickingFragmengTag = "CustomerOrderItemPickingFragmengTag";
+        private const string CustomerOrderItemPickingFragmentTag = "CustomerOrderItemPickingFragmentTag";
 
         protected override void OnCreate(Bundle bundle)
         {
@@ -36,7 +36,7 @@ namespace Presentation.Activities.CustomerOrderItemPicking
                 var fragment = new CustomerOrderItemPickingFragment();
                 fragment.Arguments = Intent.Extras;
                 var transaction = SupportFragmentManager.BeginTransaction();
-                transaction.Replace(ContentId, fragment, CustomerOrderItemPickingFragmengTag);
+                transaction.Replace(ContentId, fragment, CustomerOrderItemPickingFragmentTag);
                 transaction.Commit();
             }
         }
@@ -65,7 +65,7 @@ namespace Presentation.Activities.CustomerOrderItemPicking
 
         private void GoBack(Action goBack)
         {
-            var fragment = this.SupportFragmentManager.FindFragmentByTag(CustomerOrderItemPickingFragmengTag) as CustomerOrderItemPickingFragment;
+            var fragment = this.SupportFragmentManager.FindFragmentByTag(CustomerOrderItemPickingFragmentTag) as CustomerOrderItemPickingFragment;
 
             // When the fragment is present it runs the callback itself, and possibly never runs
             // it.

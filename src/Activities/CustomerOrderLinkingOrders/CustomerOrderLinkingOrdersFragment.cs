@@ -54,7 +54,7 @@ namespace Presentation.Activities.CustomerOrderLinkingOrders
             HasOptionsMenu = true;
             boxId = string.Empty;
 
-            View view = ViewUtils.Inflate(inflater, Resource.Layout.CustomerOrdielLinkingOrders, null);
+            View view = ViewUtils.Inflate(inflater, Resource.Layout.CustomerOrderLinkingOrders, null);
 
             // The "Ids" and "PickingArea" arguments are read on every view creation. Only a
             // non-empty id list on the first creation triggers a load; else the list shows
@@ -96,9 +96,9 @@ namespace Presentation.Activities.CustomerOrderLinkingOrders
         public async void GoBack(System.Action goBack)
         {
             var customerOrderModel = new CustomerOrderModel(this.Context);
-            var sucess = await customerOrderModel.CustomerOrderUnlockLinesAsync(AppData.Terminal.Id);
+            var success = await customerOrderModel.CustomerOrderUnlockLinesAsync(AppData.Terminal.Id);
 
-            if (sucess)
+            if (success)
             {
                 goBack();
             }
