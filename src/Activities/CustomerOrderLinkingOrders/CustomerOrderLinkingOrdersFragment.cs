@@ -20,7 +20,6 @@ using LS_GUIExtensions = MelriVik.Omni.GUIExtensions.Android;
 using MelriVik.Omni.GUIExtensions.Android.Dialog;
 using Presentation.Adapters;
 using ZXing;
-using Activity = Android.App.Activity;
 
 namespace Presentation.Activities.CustomerOrderLinkingOrders
 {
@@ -48,7 +47,7 @@ namespace Presentation.Activities.CustomerOrderLinkingOrders
 
             if (!AppData.UseDebugSettings(Activity))
             {
-                ((Activity)Activity).Title = GetString(Resource.String.Title_CustomerOrderCreatePicking);
+                Activity.Title = GetString(Resource.String.Title_CustomerOrderCreatePicking);
             }
 
             HasOptionsMenu = true;
@@ -222,7 +221,7 @@ namespace Presentation.Activities.CustomerOrderLinkingOrders
 
             // The scanner must be initialised with the application before a MobileBarcodeScanner
             // is created.
-            MobileBarcodeScanner.Initialize(((Activity)Activity).Application);
+            MobileBarcodeScanner.Initialize(Activity.Application);
             MobileBarcodeScanner scanner = new MobileBarcodeScanner();
 
             Result scanResult = await scanner.Scan(scanningOptions);
