@@ -34,12 +34,11 @@ namespace Presentation.Activities.LookupDetailScreen
             SupportActionBar.SetDisplayHomeAsUpEnabled(true);
             SupportActionBar.SetHomeAsUpIndicator(Resource.Drawable.back);
 
-            LookupDetailFragment fragment;
             // A non-null bundle means the fragment manager restores the existing fragment, so
             // adding another here would stack a second copy.
             if (bundle == null)
             {
-                fragment = LookupDetailFragment.NewInstance();
+                var fragment = LookupDetailFragment.NewInstance();
                 // The intent extras (LookupType, EntityId, Barcode, CardView and others) become
                 // the fragment arguments that drive which lookup is loaded.
                 fragment.Arguments = Intent.Extras;
